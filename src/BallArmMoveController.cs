@@ -53,7 +53,7 @@ public class BallArmMoveController : MonoBehaviour
 	public void MoveCatchStart()
 	{
 		GameDefines.instance.gEventName = "catchdown";
-		catcher.GetComponent<ArmCatchController>().ArmOpenStart();
+		catcher.GetComponent<BallArmCatchController>().ArmOpenStart();
 		// Lowers by 1.097 over 2 seconds and then begins the grab.
 		tmp = moveTarget.transform.DOLocalMoveY(catcherDefaultPosition.y - 1.097f, 2.0f);
 		tmp.SetEase(Ease.Linear);
@@ -67,7 +67,7 @@ public class BallArmMoveController : MonoBehaviour
 	public void CatchStart()
 	{
 		GameDefines.instance.gEventName = "catchup";
-		catcher.GetComponent<ArmCatchController>().ArmCatchStart();
+		catcher.GetComponent<BallArmCatchController>().ArmCatchStart();
 		// Waits 4 seconds so the 2-second finger close can finish before the claw rises.
 		Invoke("ArmUpStart", 4f);
 	}
@@ -78,7 +78,7 @@ public class BallArmMoveController : MonoBehaviour
 		tmp.SetEase(Ease.Linear);
 		tmp.OnComplete(() => 
 		{
-			catcher.GetComponent<ArmCatchController>().MoveToCatchedTarget();
+			catcher.GetComponent<BallArmCatchController>().MoveToCatchedTarget();
 			CatchDone();
 		});
 		tmp.Play();
@@ -90,7 +90,7 @@ public class BallArmMoveController : MonoBehaviour
 
 	public void DropItem()
 	{
-		catcher.GetComponent<ArmCatchController>().ArmOpenAndCloseStart();
+		catcher.GetComponent<BallArmCatchController>().ArmOpenAndCloseStart();
 		// Checks after 1.5 seconds, while the 4-second open-and-close is still running.
 		Invoke("CheckGetItem", 1.5f);
 	}

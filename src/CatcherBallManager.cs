@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using TableData;
 using UnityEngine;
 using DG.Tweening;
 

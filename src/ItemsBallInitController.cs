@@ -1,5 +1,4 @@
 using UnityEngine;
-using TableData;
 
 /// <summary>
 /// Has no behaviour; both Start and Update are empty.

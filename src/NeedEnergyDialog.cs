@@ -340,9 +340,3 @@ public class NeedEnergyDialog : MonoBehaviour
 
 	private static GameObject prefab = null;
 }
-
-public class NeedEnergyDialogOptions
-{
-	public System.Action cancelButtonDelegate;
-	public System.Action<int> eneRecoveryDelegate;
-}

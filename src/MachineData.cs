@@ -1,0 +1,5 @@
+[System.Serializable]
+public class MachineData
+{
+    public int kind;
+}

@@ -1,0 +1,7 @@
+[System.Serializable]
+public class PrizeTypeData
+{
+    public int type;
+    public string desc;
+    public string descEn;
+}
