@@ -15,6 +15,7 @@ public static class Player
 		PlayerHost.Reset();
 		PlayerHost.SaveFolder = saveFolder;
 		PlayerHost.RegisterScene("Title", TitleScene.Build);
+		PlayerHost.RegisterScene("Catcher", CatcherScene.Build);
 		Dialogs.Register();
 		PlayerHost.Build(() => { Managers.Build(); return 0; });
 		SceneManager.LoadScene("Title");

@@ -58,21 +58,32 @@ public class ArmCatchController : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Lets every held item go back to itemsFolder.
+	/// Lets every held item go; those still in catchedFolder go back to itemsFolder.
 	/// </summary>
 	public void MoveToItemsFolder()
 	{
-		List<Transform> children = new List<Transform>();
-		foreach (Transform child in catchedFolder.transform)
+		foreach (Collider cc in targetList)
 		{
-			children.Add(child);
-		}
-		foreach (Transform child in children)
-		{
-			Destroy(child.gameObject.GetComponent<CatchedItemMoveController>());
-			child.parent = itemsFolder.transform;
+			if (cc)
+			{
+				Release(cc);
+			}
 		}
 		targetList.Clear();
+	}
+
+	void Release(Collider cc)
+	{
+		CatchedItemMoveController itemCon = cc.gameObject.GetComponent<CatchedItemMoveController>();
+		if (itemCon)
+		{
+			itemCon.blMove = false;
+			Destroy(itemCon);
+		}
+		if (cc.transform.parent == catchedFolder.transform)
+		{
+			cc.transform.parent = itemsFolder.transform;
+		}
 	}
 
 	private void OnTriggerEnter(Collider other)
@@ -92,8 +103,7 @@ public class ArmCatchController : MonoBehaviour {
 		{
 			return;
 		}
-		Destroy(other.gameObject.GetComponent<CatchedItemMoveController>());
-		other.transform.parent = itemsFolder.transform;
+		Release(other);
 		targetList.Remove(other);
 		if (targetList.Count == 0 && CatcherManager.instance._stateCatcherManager == CatcherManager.CATCHER_SCENE.CatchingWait)
 		{

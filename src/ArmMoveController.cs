@@ -72,9 +72,12 @@ public class ArmMoveController : MonoBehaviour {
 		Invoke ("CheckGetItem", 1.5f);
 	}
 
+	/// <summary>
+	/// Ends a round that caught nothing. Once a box reaches the chute, the prize reveal owns the
+	/// state (EVENTIDLE, then the reveal's own states) and ends the round from its callback.
+	/// </summary>
 	void CheckGetItem(){
-		// While a prize reveal owns the state, the round ends from its callback instead.
-		if (CatcherManager.instance._stateCatcherManager != CatcherManager.CATCHER_SCENE.EVENTIDLE) {
+		if (CatcherManager.instance._stateCatcherManager == CatcherManager.CATCHER_SCENE.CatchingWait) {
 			GameDefines.instance.gEventName = "nextcatch";
 			CatcherManager.instance._stateCatcherManager = CatcherManager.CATCHER_SCENE.EndCatching;
 		}

@@ -101,7 +101,7 @@ public class CatcherManager : MonoBehaviour
         }
         currentPrizeDic.Clear();
 
-        List<PrizeItem> doll1 = GameManager.instance.MascotGamePrize();
+        List<PrizeItem> doll1 = new List<PrizeItem>(GameManager.instance.MascotGamePrize());
         List<PrizeItem> dollrand = GameManager.instance.mascotRandomGamePrize(doll1);
 
         // Assumes mascotRandomGamePrize returns at least two entries; fewer throws here.

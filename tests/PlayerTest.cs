@@ -30,7 +30,8 @@ public abstract class PlayerTest : IDisposable
 		return output.ToString().Substring(from);
 	}
 
-	protected static string Text(string key) => GameManager.instance.LocalizedString(key);
+	/// <summary>A localized string as `show` prints it.</summary>
+	protected static string Text(string key) => GameManager.instance.LocalizedString(key).Replace("\n", "\\n");
 
 	public void Dispose()
 	{

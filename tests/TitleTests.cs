@@ -85,6 +85,7 @@ public class TitleTests : PlayerTest
 
 		string started = Run("tap buttonStart", "show");
 		Assert.Contains("slider loadingSlider: 0.00", started);
-		Assert.Contains("Catcher", Run("wait 1"));
+		Run("wait 1");
+		Assert.Equal("Catcher", PlayerHost.ActiveScene);
 	}
 }

@@ -15,8 +15,14 @@ namespace UnityEngine
 		/// <summary>Where PlayerPrefs and Application.persistentDataPath keep their files.</summary>
 		public static string SaveFolder { set { Application.persistentDataPath = value; } }
 
+		/// <summary>The device the game believes it runs on (Application.platform).</summary>
+		public static RuntimePlatform Platform { set { Application.platform = value; } }
+
 		public static void RegisterScene(string name, Action build) { Engine.scenes[name] = build; }
 		public static void RegisterPrefab(string path, Func<GameObject> build) { Resources.prefabBuilders[path] = build; }
+
+		/// <summary>Builds a prefab that a scene's field holds: its objects are not live.</summary>
+		public static GameObject Asset(Func<GameObject> build) => Engine.BuildAsset(build);
 
 		/// <summary>Builds objects as a scene load does: Awake runs once the build has set their fields.</summary>
 		public static T Build<T>(Func<T> build) => Engine.WithDeferredAwake(build);
@@ -96,6 +102,7 @@ namespace UnityEngine
 			Application.quitRequested = false;
 			Social.reported.Clear();
 			Time.timeScale = 1f;
+			Application.platform = RuntimePlatform.IPhonePlayer;
 		}
 	}
 }
