@@ -8,13 +8,68 @@ static class Dialogs
 	{
 		PlayerHost.RegisterPrefab("Prefab/Window/SelectDialog Canvas", SelectDialog);
 		PlayerHost.RegisterPrefab("Prefab/Window/SimpleDialog Canvas", SimpleDialog);
+		PlayerHost.RegisterPrefab("Prefab/Window/Message Canvas", MessageDialog);
+		PlayerHost.RegisterPrefab("Prefab/Window/Sonota Canvas", Sonota);
+		PlayerHost.RegisterPrefab("Prefab/Window/License Canvas", License);
+	}
+
+	static GameObject Canvas<T>(string name, out T c) where T : Component
+	{
+		GameObject root = Kit.UI(name, null);
+		root.AddComponent<Canvas>();
+		c = root.AddComponent<T>();
+		return root;
+	}
+
+	/// <summary>Sets each field to a text of its name.</summary>
+	static void Texts(Component c, GameObject root, params string[] fields)
+	{
+		foreach (string f in fields) Kit.Set(c, f, Kit.Text(f, root).gameObject);
+	}
+
+	/// <summary>Sets each field to a button of its name, wired to the method after it.</summary>
+	static void Buttons(Component c, GameObject root, params string[] fieldsAndMethods)
+	{
+		for (int i = 0; i + 1 < fieldsAndMethods.Length; i += 2)
+			Kit.Set(c, fieldsAndMethods[i], Kit.Button(fieldsAndMethods[i], root, c, fieldsAndMethods[i + 1]));
+	}
+
+	static GameObject MessageDialog()
+	{
+		GameObject root = Canvas("Message Canvas", out MessageCanvasController c);
+		Kit.Set(c, "titleLabel", Kit.Text("titleLabel", root));
+		Kit.Set(c, "messageLabel", Kit.Text("messageLabel", root));
+		Kit.Set(c, "okButton", Kit.Button("okButton", root, c, "OnPressOKButton").GetComponent<Button>());
+		return root;
+	}
+
+	static GameObject Sonota()
+	{
+		GameObject root = Canvas("Sonota Canvas", out SonotaCanvasController c);
+		Texts(c, root, "txtTitle", "txtGameCenter", "txtSound", "txtLocalizeTitle");
+		Buttons(c, root, "btnClose", "ReturnGame", "btnThisApp", "TappedThisApp", "btnJapanese", "tappedJapanese", "btnEnglish", "tappedEnglish");
+		GameObject gamecenter = Kit.Button("gamecenterObj", root, c, "TappedGameCenter");
+		Kit.Set(c, "gamecenterObj", gamecenter);
+		GameObject label = gamecenter.GetComponentInChildren<Text>().gameObject;
+		label.name = "lblGameCenter";
+		Kit.Set(c, "lblGameCenter", label);
+		Kit.Set(c, "bgmSlider", Kit.UI("bgmSlider", root).Add<Slider>());
+		Kit.Button("btnQueryChan", root, c, "TapQueryChan");
+		return root;
+	}
+
+	static GameObject License()
+	{
+		GameObject root = Canvas("License Canvas", out LicenseCanvasController c);
+		Texts(c, root, "txtTitle", "txtLicense", "txtTitleOthers", "txtChristmass", "txtDev", "txtBrivotia");
+		Buttons(c, root, "btnClose", "ReturnGame", "btnReview", "TappedReview", "btnChristmass", "TappedChristmass");
+		Kit.Button("btnQueryChan", root, c, "TappedQueryChan");
+		return root;
 	}
 
 	static GameObject SelectDialog()
 	{
-		GameObject root = Kit.UI("SelectDialog Canvas", null);
-		root.AddComponent<Canvas>();
-		var c = root.AddComponent<SelectDialogController>();
+		GameObject root = Canvas("SelectDialog Canvas", out SelectDialogController c);
 		Kit.Set(c, "titleLabel", Kit.Text("titleLabel", root));
 		Kit.Set(c, "titleImage", Kit.UI("titleImage", root).Add<Image>());
 		Kit.Set(c, "messageLabel", Kit.Text("messageLabel", root));
@@ -26,9 +81,7 @@ static class Dialogs
 
 	static GameObject SimpleDialog()
 	{
-		GameObject root = Kit.UI("SimpleDialog Canvas", null);
-		root.AddComponent<Canvas>();
-		var c = root.AddComponent<SimpleDialogCanvasController>();
+		GameObject root = Canvas("SimpleDialog Canvas", out SimpleDialogCanvasController c);
 		Kit.Set(c, "titleImage", Kit.UI("titleImage", root).Add<Image>());
 		Kit.Set(c, "messageLabel", Kit.Text("messageLabel", root));
 		GameObject buttons = Kit.UI("buttons", root);
