@@ -11,6 +11,7 @@ static class Dialogs
 		PlayerHost.RegisterPrefab("Prefab/Window/Message Canvas", MessageDialog);
 		PlayerHost.RegisterPrefab("Prefab/Window/Sonota Canvas", Sonota);
 		PlayerHost.RegisterPrefab("Prefab/Window/License Canvas", License);
+		PlayerHost.RegisterPrefab("Prefab/Window/NeedEnergy Dialog", NeedEnergy);
 	}
 
 	static GameObject Canvas<T>(string name, out T c) where T : Component
@@ -92,5 +93,38 @@ static class Dialogs
 		Kit.Set(c, "okButton", ok.GetComponent<Button>());
 		Kit.Set(c, "okButtonLabel", ok.GetComponentInChildren<Text>());
 		return root;
+	}
+
+	/// <summary>Buying energy with coins or by a rewarded video, and the popup that shows what came back.</summary>
+	static GameObject NeedEnergy()
+	{
+		GameObject root = Canvas("NeedEnergy Dialog", out NeedEnergyDialog c);
+		foreach (string f in new[] { "titleLabel", "titleDesc", "pointTitleLabel", "pointDesc", "pointEneLabel", "pointUseLabel",
+			"adsTitleLabel", "adsDesc", "adsDescOnryo", "adsUseLabel", "unityAdsUseLabel" })
+			Kit.Set(c, f, Kit.Text(f, root));
+		foreach (string f in new[] { "pointImage", "adsImage" }) Kit.Set(c, f, Kit.UI(f, root).Add<Image>());
+		Label(c, "pointButton", Kit.Button("pointButton", root, c, "OnPressPointButton"), "pointButtonLabel");
+		GameObject ads = Kit.Button("adsButton", root, c, "OnPressAdsButton");
+		Label(c, "adsButton", ads, "adsButtonLabel");
+		Kit.Set(c, "adsButtonLabel2", Kit.Text("adsButtonLabel2", ads));
+		Label(c, "unityAdsButton", Kit.Button("unityAdsButton", root, null, null), "unityAdsButtonLabel");
+		Kit.Set(c, "eneUpButton", Kit.Button("eneUpButton", root, c, "tappedEneUpButton").GetComponent<Button>());
+		Kit.Set(c, "eneDownButton", Kit.Button("eneDownButton", root, c, "tappedEneDownButton").GetComponent<Button>());
+		Kit.Button("cancelButton", root, c, "OnPressCancelButton");
+		Kit.Set(c, "parGetPoint", Kit.Obj("parGetPoint", root).Add<ParticleSystem>());
+		GameObject popup = Kit.UI("upgradeWindow", root);
+		popup.Add<CanvasGroup>();
+		Kit.Set(c, "upgradeWindow", popup);
+		Kit.Set(c, "upgradeWindowText", Kit.Text("upgradeWindowText", popup));
+		return root;
+	}
+
+	/// <summary>Sets a button field, and its label field to the button's text.</summary>
+	static void Label(Component c, string field, GameObject button, string labelField)
+	{
+		Kit.Set(c, field, button.GetComponent<Button>());
+		Text label = button.GetComponentInChildren<Text>();
+		label.name = labelField;
+		Kit.Set(c, labelField, label);
 	}
 }

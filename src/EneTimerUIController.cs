@@ -23,7 +23,7 @@ public class EneTimerUIController : MonoBehaviour {
     /// DateTime ticks per second. Used to turn Time.deltaTime seconds into ticks.
     /// </summary>
     private long secToTick = 10000000;
-    private long chargeSecTicks = 1800000000;       // 1800秒（30分） * 1秒10,000,000 ticks
+    private long chargeSecTicks = 18000000000;      // 1800秒（30分） * 1秒10,000,000 ticks
     private long timeStart;
     private long doneTime;
     private float timeElapsed;
@@ -109,7 +109,7 @@ public class EneTimerUIController : MonoBehaviour {
     {
         GameManager.instance.lastRecoveryTick = PrefsManager.Instance.LastRecoveryTime();
 
-        eneTextView.GetComponentInChildren<Text>().text = "waiting...";
+        eneTextView.GetComponentInChildren<Text>(true).text = "waiting...";
         eneTextView.SetActive(true);
         eneTimeView.SetActive(false);
 
@@ -184,7 +184,7 @@ public class EneTimerUIController : MonoBehaviour {
 
     void EneMax()
     {
-        eneTextView.GetComponentInChildren<Text>().text = "MAX !";
+        eneTextView.GetComponentInChildren<Text>(true).text = "MAX !";
         eneTextView.SetActive(true);
         eneTimeView.SetActive(false);
         GameManager.instance.blCharging = false;

@@ -30,6 +30,9 @@ namespace GoogleMobileAds.Api
 
 		public static RewardBasedVideoAd Instance => instance ?? (instance = new RewardBasedVideoAd());
 
+		/// <summary>For a fresh start of the host: no ad loaded, no listeners.</summary>
+		internal static void Reset() { instance = null; }
+
 		public event EventHandler<EventArgs> OnAdLoaded;
 		public event EventHandler<AdFailedToLoadEventArgs> OnAdFailedToLoad;
 		public event EventHandler<Reward> OnAdRewarded;

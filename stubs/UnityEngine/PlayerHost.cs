@@ -18,6 +18,12 @@ namespace UnityEngine
 		/// <summary>The device the game believes it runs on (Application.platform).</summary>
 		public static RuntimePlatform Platform { set { Application.platform = value; } }
 
+		/// <summary>Whether the device reaches the network (Application.internetReachability).</summary>
+		public static bool NetworkReachable
+		{
+			set { Application.internetReachability = value ? NetworkReachability.ReachableViaLocalAreaNetwork : NetworkReachability.NotReachable; }
+		}
+
 		public static void RegisterScene(string name, Action build) { Engine.scenes[name] = build; }
 		public static void RegisterPrefab(string path, Func<GameObject> build) { Resources.prefabBuilders[path] = build; }
 
@@ -103,6 +109,9 @@ namespace UnityEngine
 			Social.reported.Clear();
 			Time.timeScale = 1f;
 			Application.platform = RuntimePlatform.IPhonePlayer;
+			NetworkReachable = true;
+			Social.SignOut();
+			GoogleMobileAds.Api.RewardBasedVideoAd.Reset();
 		}
 	}
 }

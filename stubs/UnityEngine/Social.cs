@@ -20,9 +20,11 @@ namespace UnityEngine
 	{
 		class LocalUser : ILocalUser
 		{
-			public bool authenticated { get; private set; }
+			public bool authenticated { get; set; }
 			public void Authenticate(Action<bool> callback) { authenticated = true; callback?.Invoke(true); }
 		}
+
+		internal static void SignOut() { ((LocalUser)localUser).authenticated = false; }
 
 		internal static readonly List<string> reported = new List<string>();
 
