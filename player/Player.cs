@@ -15,6 +15,8 @@ public static class Player
 		PlayerHost.Reset();
 		PlayerHost.SaveFolder = saveFolder;
 		PlayerHost.RegisterScene("Title", TitleScene.Build);
+		PlayerHost.RegisterScene("MascotPrizeList", MascotPrizeListScene.Build);
+		PlayerHost.RegisterScene("Prize", PrizeScene.Build);
 		Dialogs.Register();
 		PlayerHost.Build(() => { Managers.Build(); return 0; });
 		SceneManager.LoadScene("Title");
