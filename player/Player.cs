@@ -16,6 +16,8 @@ public static class Player
 		PlayerHost.SaveFolder = saveFolder;
 		PlayerHost.RegisterScene("Title", TitleScene.Build);
 		PlayerHost.RegisterScene("Catcher", CatcherScene.Build);
+		PlayerHost.RegisterScene("MascotPrizeList", MascotPrizeListScene.Build);
+		PlayerHost.RegisterScene("Prize", PrizeScene.Build);
 		Dialogs.Register();
 		PlayerHost.Build(() => { Managers.Build(); return 0; });
 		SceneManager.LoadScene("Title");
