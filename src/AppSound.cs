@@ -96,6 +96,8 @@ public class AppSound : MonoBehaviour
         // START
         SE_START0 = sm.LoadResourcesSound("SE", "UI/se_start");
         SE_START0.volume = 0.4f;
+        UI_START = sm.LoadResourcesSound("SE", "UI/ui_start");
+        UI_BUTTON = sm.LoadResourcesSound("SE", "UI/ui_button");
 
         // インサートコイン
         SE_INSERTCOIN = sm.LoadResourcesSound("SE", "se_insertcoin");
