@@ -74,7 +74,7 @@ public class TitleTests : PlayerTest
 	}
 
 	[Fact]
-	public void TopBarShowsSavedCoinsAndStartShowsLoading()
+	public void TopBarShowsSavedCoinsStartLoadsCatcherAndListTheCollection()
 	{
 		PlayerHost.SaveFolder = save;
 		PrefsManager.Instance.saveGameCenterChecked();
@@ -87,5 +87,9 @@ public class TitleTests : PlayerTest
 		Assert.Contains("slider loadingSlider: 0.00", started);
 		Run("wait 1");
 		Assert.Equal("Catcher", PlayerHost.ActiveScene);
+
+		Start();
+		Run("wait 1", "tap buttonList", "wait 1");
+		Assert.Equal("MascotPrizeList", PlayerHost.ActiveScene);
 	}
 }
