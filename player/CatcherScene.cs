@@ -22,11 +22,7 @@ static class CatcherScene
 		GameObject items = Kit.Obj("items");
 		var itemsInit = items.Add<ItemsInitController>("itemboxPrefab", PlayerHost.Asset(ItemBox));
 		GameObject catcher = Kit.Obj("catcher").At(-1.1f, 1.5f, -1.64f);
-		GameObject claw = Kit.Obj("claw", catcher);
-		claw.Add<BoxCollider>("isTrigger", true, "size", new Vector3(0.6f, 0.6f, 0.6f));
-		var armCatch = claw.Add<ArmCatchController>("lefthand", Hand("lefthand", claw, true), "righthand", Hand("righthand", claw, false),
-			"itemsFolder", items, "catchedFolder", Kit.Obj("catchedFolder", claw));
-		catcher.Add<ArmMoveController>("catcher", catcher, "armController", armCatch);
+		Claw<ArmCatchController, ArmMoveController, YuruArmController>(catcher, items);
 
 		// The chute over which the claw returns, and the jewel hole at the front.
 		GameObject getItems = Kit.Obj("getItemsFolder");
@@ -42,37 +38,55 @@ static class CatcherScene
 
 		GameObject getEvent = Reveal(canvas, getItems);
 
-		// The buttons: start, then the move button with its two 3D catch buttons.
+		GameObject[] buttons = Buttons<StartButtonController, MoveButtonController>(canvas, catcher);
+
+		Kit.Obj("CatcherManager").Add<CatcherManager>("canvasStartBtn", buttons[0], "canvasCatchBtn", buttons[1],
+			"itemGetEvent", getEvent, "itemCreate", create, "cam", cam, "camSphere", camSphere, "itemsInitController", itemsInit);
+		Kit.Obj("CatcherSceneController", null, "CatcherController").Add<CatcherSceneController>(
+			"backButton", topbar.transform.Find("buttonBack").gameObject,
+			"buttonStartTitle", Kit.Text("buttonStartTitle", buttons[2]), "buttonStartSubTitle", Kit.Text("buttonStartSubTitle", buttons[2]),
+			"admobManager", PlayerHost.Asset(() => Kit.Obj("AdMobManager", null, "AdMobManager").Add<GoogleRewardAdController>().gameObject.Add<DontDestroyMe>().gameObject));
+	}
+
+	/// <summary>The claw under the arm: a trigger between two hands that open and close by their hinge
+	/// joint's limit, the folder it takes its catch from and the one it carries it in.</summary>
+	internal static TCatch Claw<TCatch, TMove, THand>(GameObject catcher, GameObject items) where TCatch : Component where TMove : Component where THand : Component
+	{
+		GameObject claw = Kit.Obj("claw", catcher);
+		claw.Add<BoxCollider>("isTrigger", true, "size", new Vector3(0.6f, 0.6f, 0.6f));
+		var armCatch = claw.Add<TCatch>("lefthand", Hand<THand>("lefthand", claw, true), "righthand", Hand<THand>("righthand", claw, false),
+			"itemsFolder", items, "catchedFolder", Kit.Obj("catchedFolder", claw));
+		catcher.Add<TMove>("catcher", catcher, "armController", armCatch);
+		return armCatch;
+	}
+
+	static GameObject Hand<T>(string name, GameObject claw, bool jointMin) where T : Component
+	{
+		GameObject hand = Kit.Obj(name, claw);
+		hand.Add<HingeJoint>();
+		hand.Add<T>("parent", claw, "blJointMin", jointMin);
+		return hand;
+	}
+
+	/// <summary>The start button on its canvas, then on another the move button with its two 3D catch
+	/// buttons: the two canvases and the start button's texts.</summary>
+	internal static GameObject[] Buttons<TStart, TMove>(GameObject canvas, GameObject catcher) where TStart : Component where TMove : Component
+	{
 		GameObject startCanvas = Kit.UI("canvasStartBtn", canvas);
 		GameObject start = Kit.UI("startButton", startCanvas);
 		start.AddComponent<Image>();
 		GameObject texts = Kit.UI("texts", start);
-		start.Add<StartButtonController>("imgOff", Kit.Sprite("start_off"), "imgOn", Kit.Sprite("start_on"), "texts", texts);
+		start.Add<TStart>("imgOff", Kit.Sprite("start_off"), "imgOn", Kit.Sprite("start_on"), "texts", texts);
 		GameObject catchCanvas = Kit.UI("canvasCatchBtn", canvas);
 		GameObject move = Kit.UI("moveButton", catchCanvas);
 		move.AddComponent<Image>();
 		GameObject cursor = Kit.UI("buttonCursor", move);
 		cursor.AddComponent<Image>();
-		move.Add<MoveButtonController>("imgOff", Kit.Sprite("move_off"), "imgOn", Kit.Sprite("move_on"), "buttonCursor", cursor,
+		move.Add<TMove>("imgOff", Kit.Sprite("move_off"), "imgOn", Kit.Sprite("move_on"), "buttonCursor", cursor,
 			"imgCursorYoko", Kit.Sprite("cursor_yoko"), "imgCursorTate", Kit.Sprite("cursor_tate"),
 			"catchBtn", new[] { Kit.Obj("catchBtnSide").At(-0.3f, -0.06f, -2.5f), Kit.Obj("catchBtnForward").At(0.3f, -0.06f, -2.5f) },
 			"catcher", catcher);
-
-		Kit.Obj("CatcherManager").Add<CatcherManager>("canvasStartBtn", startCanvas, "canvasCatchBtn", catchCanvas,
-			"itemGetEvent", getEvent, "itemCreate", create, "cam", cam, "camSphere", camSphere, "itemsInitController", itemsInit);
-		Kit.Obj("CatcherSceneController", null, "CatcherController").Add<CatcherSceneController>(
-			"backButton", topbar.transform.Find("buttonBack").gameObject,
-			"buttonStartTitle", Kit.Text("buttonStartTitle", texts), "buttonStartSubTitle", Kit.Text("buttonStartSubTitle", texts),
-			"admobManager", PlayerHost.Asset(() => Kit.Obj("AdMobManager", null, "AdMobManager").Add<GoogleRewardAdController>().gameObject.Add<DontDestroyMe>().gameObject));
-	}
-
-	/// <summary>A hand of the claw: it opens and closes by its hinge joint's limit.</summary>
-	static GameObject Hand(string name, GameObject claw, bool jointMin)
-	{
-		GameObject hand = Kit.Obj(name, claw);
-		hand.Add<HingeJoint>();
-		hand.Add<YuruArmController>("parent", claw, "blJointMin", jointMin);
-		return hand;
+		return new[] { startCanvas, catchCanvas, texts };
 	}
 
 	/// <summary>A prize box: its body and the image of the prize inside.</summary>
@@ -95,7 +109,7 @@ static class CatcherScene
 	}
 
 	/// <summary>The prize reveal: its camera, the event box that opens, and the prize's info panel.</summary>
-	static GameObject Reveal(GameObject canvas, GameObject getItems)
+	internal static GameObject Reveal(GameObject canvas, GameObject getItems)
 	{
 		GameObject root = Kit.Obj("itemGetEvent");
 		var reveal = root.Add<ItemGetEventController>();

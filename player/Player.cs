@@ -16,6 +16,7 @@ public static class Player
 		PlayerHost.SaveFolder = saveFolder;
 		PlayerHost.RegisterScene("Title", TitleScene.Build);
 		PlayerHost.RegisterScene("Catcher", CatcherScene.Build);
+		PlayerHost.RegisterScene("Mission", MissionScene.Build);
 		Dialogs.Register();
 		PlayerHost.Build(() => { Managers.Build(); return 0; });
 		SceneManager.LoadScene("Title");
@@ -82,15 +83,15 @@ public static class Player
 
 	static bool IsButton(GameObject go) => go.GetComponent<Button>() != null || go.GetComponent<UnityEngine.EventSystems.IPointerUpHandler>() != null;
 
-	/// <summary>The scene, each active text, button, toggle and slider, and the sounds playing.</summary>
+	/// <summary>The scene, each active text (TextMesh Pro too), button, toggle and slider, and the sounds playing.</summary>
 	static void Show()
 	{
 		Console.WriteLine("scene: " + PlayerHost.ActiveScene);
 		foreach (GameObject go in PlayerHost.Objects.Where(o => o.activeInHierarchy))
 		{
-			Text text = go.GetComponent<Text>();
+			string text = go.GetComponent<Text>()?.text ?? go.GetComponent<TMPro.TextMeshPro>()?.text;
 			if (text != null && !(go.transform.parent != null && IsButton(go.transform.parent.gameObject)))
-				Console.WriteLine("text " + go.name + ": " + text.text.Replace("\n", "\\n"));
+				Console.WriteLine("text " + go.name + ": " + text.Replace("\n", "\\n"));
 			if (IsButton(go))
 				Console.WriteLine("button " + go.name + (go.GetComponentInChildren<Text>() is Text t && t.text.Length > 0 ? ": " + t.text : ""));
 			if (go.GetComponent<Toggle>() is Toggle toggle)

@@ -253,7 +253,7 @@ public class MissionArmCatchController : MonoBehaviour {
             targetList.Remove(other);
             if (targetList.Count == 0)
             {
-                if(CatcherManager.instance._stateCatcherManager == CatcherManager.CATCHER_SCENE.CatchingWait)
+                if(MissionCatcherManager.instance._stateCatcherManager == MissionCatcherManager.Mission_CATCHER_SCENE.CatchingWait)
                 {
                     AppSound.instance.PlayDrop();
                     StopArmParticle();
