@@ -76,7 +76,7 @@ static class CatcherScene
 	}
 
 	/// <summary>A prize box: its body and the image of the prize inside.</summary>
-	static GameObject ItemBox()
+	internal static GameObject ItemBox()
 	{
 		GameObject box = Kit.Obj("ItemBox", null, "Item");
 		box.Add<BoxCollider>("size", new Vector3(0.5f, 0.5f, 0.5f));
@@ -95,7 +95,7 @@ static class CatcherScene
 	}
 
 	/// <summary>The prize reveal: its camera, the event box that opens, and the prize's info panel.</summary>
-	static GameObject Reveal(GameObject canvas, GameObject getItems)
+	internal static GameObject Reveal(GameObject canvas, GameObject getItems)
 	{
 		GameObject root = Kit.Obj("itemGetEvent");
 		var reveal = root.Add<ItemGetEventController>();

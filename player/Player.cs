@@ -15,7 +15,9 @@ public static class Player
 		PlayerHost.Reset();
 		PlayerHost.SaveFolder = saveFolder;
 		PlayerHost.RegisterScene("Title", TitleScene.Build);
+		PlayerHost.RegisterScene("Select", SelectScene.Build);
 		PlayerHost.RegisterScene("Catcher", CatcherScene.Build);
+		PlayerHost.RegisterScene("CatcherBall", CatcherBallScene.Build);
 		Dialogs.Register();
 		PlayerHost.Build(() => { Managers.Build(); return 0; });
 		SceneManager.LoadScene("Title");

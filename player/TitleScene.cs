@@ -26,8 +26,7 @@ static class TitleScene
 
 		GameObject buttonStart = StartButton("buttonStart", canvas, title, 0);
 		GameObject buttonList = StartButton("buttonList", canvas, title, 1);
-		GameObject slider = Kit.UI("sliderUI", canvas).Hidden();
-		slider.Add<LoadingUIController>("loadingSlider", Kit.UI("loadingSlider", slider).Add<Slider>());
+		GameObject slider = LoadingSlider(canvas);
 
 		title.gameObject.Add<TitleSceneController>(
 			"titleText", Kit.UI("titleText", canvas).Add<Image>().gameObject,
@@ -44,6 +43,14 @@ static class TitleScene
 			"todaysItemView", view.Add<TitleTodaysItemView>("todaysItems", items));
 		Kit.Button("buttonTweet", canvas, title, "TappedTweet");
 		Kit.Button("buttonClose", canvas, title, "tappedClose");
+	}
+
+	/// <summary>The loading bar, hidden until a start shows it.</summary>
+	internal static GameObject LoadingSlider(GameObject canvas)
+	{
+		GameObject slider = Kit.UI("sliderUI", canvas).Hidden();
+		slider.Add<LoadingUIController>("loadingSlider", Kit.UI("loadingSlider", slider).Add<Slider>());
+		return slider;
 	}
 
 	/// <summary>Start and List: pointer down and up through TitleStartButtonController.</summary>

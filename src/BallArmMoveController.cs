@@ -74,11 +74,11 @@ public class BallArmMoveController : MonoBehaviour
 
 	private void ArmUpStart()
 	{
+		catcher.GetComponent<BallArmCatchController>().MoveToCatchedTarget();
 		tmp = moveTarget.transform.DOLocalMoveY(catcherDefaultPosition.y, 2.0f);
 		tmp.SetEase(Ease.Linear);
 		tmp.OnComplete(() => 
 		{
-			catcher.GetComponent<BallArmCatchController>().MoveToCatchedTarget();
 			CatchDone();
 		});
 		tmp.Play();

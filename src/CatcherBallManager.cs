@@ -208,6 +208,13 @@ public class CatcherBallManager : MonoBehaviour
 		_stateCatcherManager = CATCHER_BALL_SCENE.EndCatching;
 	}
 
+	public void TappedStart()
+	{
+		_stateCatcherManager = CATCHER_BALL_SCENE.StartCatching;
+		AppSound.instance.PlayInsertCoin();
+		GameDefines.instance.gEventName = "catching";
+	}
+
 	public void TappedBack()
 	{
 		AppSound.instance.PlayStart0();

@@ -1,5 +1,5 @@
 // Stand-in for UnityEngine.UI and the canvas classes: Text, Image, Button with onClick, Slider,
-// Toggle, Canvas, CanvasGroup and RectTransformUtility. Nothing is drawn; the values are kept for
+// Toggle with ToggleGroup, ScrollRect, Canvas, CanvasGroup and RectTransformUtility. Nothing is drawn; the values are kept for
 // the host's screen listing.
 using UnityEngine.Events;
 using UnityEngine.EventSystems;
@@ -84,10 +84,18 @@ namespace UnityEngine.UI
 		}
 	}
 
+	/// <summary>Of the toggles in a group one is on: switching one on switches the others off, and
+	/// unless allowSwitchOff the one on cannot be switched off.</summary>
+	public class ToggleGroup : UIBehaviour
+	{
+		public bool allowSwitchOff;
+	}
+
 	public class Toggle : Selectable
 	{
 		public class ToggleEvent : UnityEvent<bool> { }
 		public ToggleEvent onValueChanged = new ToggleEvent();
+		public ToggleGroup group;
 		bool isOnField;
 
 		public bool isOn
@@ -95,10 +103,40 @@ namespace UnityEngine.UI
 			get { return isOnField; }
 			set
 			{
-				if (isOnField == value) return;
+				if (isOnField == value || (!value && group != null && !group.allowSwitchOff)) return;
 				isOnField = value;
+				if (value && group != null)
+				{
+					foreach (GameObject go in Engine.LiveObjects())
+					{
+						if (go.GetComponent<Toggle>() is Toggle t && t != this && t.group == group && t.isOnField)
+						{
+							t.isOnField = false;
+							t.onValueChanged.Invoke(false);
+						}
+					}
+				}
 				onValueChanged.Invoke(value);
 			}
+		}
+	}
+
+	/// <summary>Scrolls sideways only: a drag from the view to a point moves the content by that
+	/// offset, kept within the content's width, and raises onValueChanged with the normalized
+	/// position (0 at the start, 1 at the end).</summary>
+	public class ScrollRect : UIBehaviour, IDragHandler
+	{
+		public class ScrollRectEvent : UnityEvent<Vector2> { }
+		public ScrollRectEvent onValueChanged = new ScrollRectEvent();
+		public RectTransform content;
+
+		public void OnDrag(PointerEventData eventData)
+		{
+			float hidden = Mathf.Max(content.sizeDelta.x - GetComponent<RectTransform>().sizeDelta.x, 0);
+			Vector3 p = content.localPosition;
+			p.x = Mathf.Clamp(p.x + eventData.position.x - transform.position.x, -hidden, 0);
+			content.localPosition = p;
+			onValueChanged.Invoke(new Vector2(hidden > 0 ? -p.x / hidden : 0, 0));
 		}
 	}
 }
