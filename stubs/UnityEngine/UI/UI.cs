@@ -1,6 +1,6 @@
 // Stand-in for UnityEngine.UI and the canvas classes: Text, Image, Button with onClick, Slider,
-// Toggle with ToggleGroup, ScrollRect, Canvas, CanvasGroup and RectTransformUtility. Nothing is drawn; the values are kept for
-// the host's screen listing.
+// Toggle with ToggleGroup, ScrollRect, Canvas, CanvasGroup and RectTransformUtility. Nothing is
+// drawn; the values are kept for the host's screen listing.
 using UnityEngine.Events;
 using UnityEngine.EventSystems;
 
@@ -85,11 +85,8 @@ namespace UnityEngine.UI
 	}
 
 	/// <summary>Of the toggles in a group one is on: switching one on switches the others off, and
-	/// unless allowSwitchOff the one on cannot be switched off.</summary>
-	public class ToggleGroup : UIBehaviour
-	{
-		public bool allowSwitchOff;
-	}
+	/// the one on cannot be switched off.</summary>
+	public class ToggleGroup : UIBehaviour { }
 
 	public class Toggle : Selectable
 	{
@@ -103,7 +100,7 @@ namespace UnityEngine.UI
 			get { return isOnField; }
 			set
 			{
-				if (isOnField == value || (!value && group != null && !group.allowSwitchOff)) return;
+				if (isOnField == value || (!value && group != null)) return;
 				isOnField = value;
 				if (value && group != null)
 				{
