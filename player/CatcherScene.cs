@@ -90,7 +90,7 @@ static class CatcherScene
 	}
 
 	/// <summary>A prize box: its body and the image of the prize inside.</summary>
-	static GameObject ItemBox()
+	internal static GameObject ItemBox()
 	{
 		GameObject box = Kit.Obj("ItemBox", null, "Item");
 		box.Add<BoxCollider>("size", new Vector3(0.5f, 0.5f, 0.5f));

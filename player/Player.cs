@@ -15,10 +15,12 @@ public static class Player
 		PlayerHost.Reset();
 		PlayerHost.SaveFolder = saveFolder;
 		PlayerHost.RegisterScene("Title", TitleScene.Build);
+		PlayerHost.RegisterScene("Select", SelectScene.Build);
 		PlayerHost.RegisterScene("Catcher", CatcherScene.Build);
 		PlayerHost.RegisterScene("MascotPrizeList", MascotPrizeListScene.Build);
 		PlayerHost.RegisterScene("Prize", PrizeScene.Build);
 		PlayerHost.RegisterScene("Mission", MissionScene.Build);
+		PlayerHost.RegisterScene("CatcherBall", CatcherBallScene.Build);
 		Dialogs.Register();
 		PlayerHost.Build(() => { Managers.Build(); return 0; });
 		SceneManager.LoadScene("Title");
