@@ -76,7 +76,8 @@ public class MissionArmMoveController : MonoBehaviour {
 
 	private void ArmUpStart(){
 		armController.CheckPerfectCatch ();
-		tmp = catcher.transform.DOLocalMoveY (catcherDefaultPosition.y,2).SetEase (Ease.Linear).OnComplete(()=>{armController.MoveToCatchedTarget();CatchDone();}).Play ();
+		armController.MoveToCatchedTarget();
+		tmp = catcher.transform.DOLocalMoveY (catcherDefaultPosition.y,2).SetEase (Ease.Linear).OnComplete(()=>{CatchDone();}).Play ();
 	}
 
 	private void CatchDone(){

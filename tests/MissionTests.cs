@@ -20,10 +20,11 @@ public class MissionTests : PlayerTest
 		Assert.True(Vector3.Distance(point, at) < 0.02f, "arm at " + at);
 	}
 
-	/// <summary>Over the capsule at (0, 1, -0.5) sideways, then forward for that long; shown once the claw has risen a little.</summary>
-	string Grab(float forward)
+	/// <summary>Sideways (1.3 s reaches x 0, 2.48 s x 1), then forward for that long (1.39 s reaches z -0.5,
+	/// 3.07 s z 0.881); shown once the claw has risen a little.</summary>
+	string Grab(float forward, float sideways = 1.3f)
 	{
-		return Run("tap startButton", "press moveButton", "wait 1.3", "release moveButton", "press moveButton", "wait " + forward, "release moveButton", "wait 7.3", "show");
+		return Run("tap startButton", "press moveButton", "wait " + sideways, "release moveButton", "press moveButton", "wait " + forward, "release moveButton", "wait 7.3", "show");
 	}
 
 	[Fact]
@@ -75,37 +76,44 @@ public class MissionTests : PlayerTest
 		Assert.Equal("msg_perfect", message.material.name);
 		Assert.True(particle.isPlaying && message.gameObject.activeSelf);
 
-		string good = Run("wait 7") + Grab(1.42f);
+		string good = Run("wait 7") + Grab(1.42f, 2.48f);
 		Assert.Contains("text perfectTextPrefav(Clone): Good!", good);
 		Assert.Contains("text tokutenText: +500", good);
 		Assert.Contains("text coinText: 002500", good);
 		Assert.Equal("msg_good", message.material.name);
 
-		string plain = Run("wait 7") + Grab(1.6f);
+		string plain = Run("wait 7") + Grab(3.30f);
 		Assert.DoesNotContain("perfectTextPrefav", plain);
 		Assert.Contains("text tokutenText: +100", plain);
 		Assert.Contains("text coinText: 002600", plain);
 		Assert.False(particle.isPlaying);
 	}
 
-	/// <summary>Nothing holds a capsule as the claw rises here (no physics): it slips out, which ends the
-	/// try as a drop, and the claw goes home empty.</summary>
+	/// <summary>The claw carries the capsule home and drops it there; a capsule pushed out of the
+	/// claw on the way ends the try as a drop (MissionArmCatchController.OnTriggerExit).</summary>
 	[Fact]
-	public void ClawRisesReturnsHomeDropsAndTheRoundEndsThenBackGoesToSelect()
+	public void ClawRisesCarriesReturnsHomeDropsAndTheRoundEndsThenBackGoesToSelect()
 	{
 		StartMission();
 		Grab(1.39f);
-		string slipped = Run("wait 1", "show");
+		Transform carried = GameObject.Find("catchedFolder").transform.GetChild(0);
+		Run("wait 4");
+		ArmAt(home);
+		Assert.Equal("items", carried.parent.name);
+		Assert.True(Vector3.Distance(new Vector3(home.x, carried.position.y, home.z), carried.position) < 0.1f);
+		Assert.Contains("button startButton", Run("wait 2", "show"));
+
+		Run("wait 5");
+		Grab(1.39f, 2.48f);
+		Transform slipping = GameObject.Find("catchedFolder").transform.GetChild(0);
+		slipping.position = new Vector3(0, 1, -0.5f);
+		string slipped = Run("wait 0.1", "show");
 		Assert.Contains("sound se_drop", slipped);
 		Assert.DoesNotContain("Exception", slipped);
+		Assert.Equal("items", slipping.parent.name);
 		Assert.False(GameObject.Find("armParticle").GetComponent<ParticleSystem>().isPlaying);
 
-		Assert.Contains("button startButton", Run("wait 6", "show"));
-		ArmAt(home);
-		Assert.True(GameObject.Find("lefthand").GetComponent<HingeJoint>().limits.min > 0);
-
-		PlayerHost.RegisterScene("Select", () => { });
-		Run("tap buttonBack", "wait 1");
+		Run("wait 6", "tap buttonBack", "wait 1");
 		Assert.Equal("Select", PlayerHost.ActiveScene);
 	}
 }
