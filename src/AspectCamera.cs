@@ -98,7 +98,7 @@ public class AspectCamera : MonoBehaviour {
             }
 
             case GameManager.MY_SCREEN_LAYOUT.IPAD: {
-                float fixScreen = aspectIPAD / aspectCamera;
+                float fixScreen = aspectCamera / aspectIPAD;
                 this._camera.rect = new Rect((1 - fixScreen) * 0.5f, 0, fixScreen, 1);
                 break;
             }
