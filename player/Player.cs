@@ -16,6 +16,7 @@ public static class Player
 		PlayerHost.SaveFolder = saveFolder;
 		PlayerHost.RegisterScene("Title", TitleScene.Build);
 		PlayerHost.RegisterScene("Catcher", CatcherScene.Build);
+		PlayerHost.RegisterScene("GameOver", () => { });
 		Dialogs.Register();
 		PlayerHost.Build(() => { Managers.Build(); return 0; });
 		SceneManager.LoadScene("Title");

@@ -1,6 +1,6 @@
 // Stand-in for the Unity engine's player loop: the live objects, Awake/OnEnable/Start, Update,
 // coroutines, Invoke, LateUpdate, trigger overlaps, Destroy at the end of the frame, and scene
-// loads. The host (PlayerHost) steps it frame by frame.
+// loads (DontDestroyOnLoad and DontSave objects stay). The host (PlayerHost) steps it frame by frame.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -384,7 +384,7 @@ namespace UnityEngine
 			pendingScene = null;
 			foreach (GameObject go in objects.ToArray())
 			{
-				if (!go.destroyed && go.transform.parent == null && !go.dontDestroy) DestroyNow(go);
+				if (!go.destroyed && go.transform.parent == null && !go.dontDestroy && !go.hideFlags.HasFlag(HideFlags.DontSave)) DestroyNow(go);
 			}
 			destroyQueue.RemoveAll(d => d.Key.destroyed);
 			activeScene = name;

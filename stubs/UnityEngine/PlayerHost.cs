@@ -1,6 +1,6 @@
 // The host surface of the engine stand-in: what the player (player/) and the tests use to drive
 // it, as the Unity player would: register scenes and prefabs, step frames, send pause and resume,
-// press keys, send pointer events, and read what OpenURL opened.
+// press keys, send pointer events, set the screen size, and read what OpenURL opened.
 using System;
 using System.Collections.Generic;
 using UnityEngine.Events;
@@ -17,6 +17,9 @@ namespace UnityEngine
 
 		/// <summary>The device the game believes it runs on (Application.platform).</summary>
 		public static RuntimePlatform Platform { set { Application.platform = value; } }
+
+		/// <summary>The device's screen size in pixels (Screen.width, Screen.height).</summary>
+		public static void SetScreen(int width, int height) { Screen.width = width; Screen.height = height; }
 
 		public static void RegisterScene(string name, Action build) { Engine.scenes[name] = build; }
 		public static void RegisterPrefab(string path, Func<GameObject> build) { Resources.prefabBuilders[path] = build; }
