@@ -21,6 +21,7 @@ public static class Player
 		PlayerHost.RegisterScene("Prize", PrizeScene.Build);
 		PlayerHost.RegisterScene("Mission", MissionScene.Build);
 		PlayerHost.RegisterScene("CatcherBall", CatcherBallScene.Build);
+		PlayerHost.RegisterScene("GameOver", () => { });
 		Dialogs.Register();
 		PlayerHost.Build(() => { Managers.Build(); return 0; });
 		SceneManager.LoadScene("Title");
