@@ -175,11 +175,10 @@ public class PartsTests : PlayerTest
 		Assert.Equal(2, PlayerHost.Objects.Count(o => o.name == "ball(Clone)" && o.activeSelf));
 	}
 
-	/// <summary>The scenes other screens are built in stand in empty here: what counts is the name loaded.</summary>
+	/// <summary>A Title scene object that a scene load destroys.</summary>
 	GameObject StartWithMarker()
 	{
 		Start();
-		foreach (string scene in new[] { "MascotPrizeList", "Select", "Prize" }) PlayerHost.RegisterScene(scene, () => { });
 		return new GameObject("marker");
 	}
 

@@ -17,7 +17,9 @@ public class SoundTests : PlayerTest
 		Run("wait 2");
 		Assert.Equal(new[] { "catchstart4" }, Music());
 		Assert.InRange(Sound.BGM_TITLE.volume, 0.35f, 0.45f);
-		Run("wait 3", "tap okButton", "scene Catcher", "wait 1");
+		Run("wait 3", "tap okButton", "scene Select", "wait 1");
+		Assert.Equal(new[] { "catchbgm2" }, Music());
+		Run("scene Catcher", "wait 1");
 		Assert.Equal(new[] { "catchstart2mini" }, Music());
 
 		Run("wait 4", "tap startButton", "wait 0.1");
