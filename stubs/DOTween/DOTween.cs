@@ -172,7 +172,6 @@ namespace DG.Tweening
 
 		public Sequence Append(Tween t) { lastAppendAt = duration; return Add(duration, t); }
 		public Sequence Join(Tween t) => Add(lastAppendAt, t);
-		public Sequence Insert(float at, Tween t) => Add(at, t);
 		public Sequence AppendInterval(float interval) { duration += interval; return this; }
 		public Sequence InsertCallback(float at, TweenCallback callback)
 		{

@@ -213,10 +213,8 @@ namespace UnityEngine
 
 		internal static void CancelInvoke(MonoBehaviour mb, string method)
 		{
-			invokes.RemoveAll(i => i.target == (object)mb && (method == null || i.method == method));
+			invokes.RemoveAll(i => i.target == (object)mb && i.method == method);
 		}
-
-		internal static bool IsInvoking(MonoBehaviour mb, string method) => invokes.Any(i => i.target == (object)mb && i.method == method);
 
 		static void RunInvokes()
 		{
@@ -234,10 +232,8 @@ namespace UnityEngine
 		internal static void Step(float dt)
 		{
 			frame++;
-			Time.unscaledDeltaTime = dt;
 			Time.deltaTime = dt * Time.timeScale;
 			Time.time += Time.deltaTime;
-			Time.frameCount = frame;
 
 			foreach (MonoBehaviour mb in behaviours.ToArray())
 			{

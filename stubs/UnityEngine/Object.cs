@@ -42,18 +42,6 @@ namespace UnityEngine
 			if (go != null) go.transform.root.gameObject.dontDestroy = true;
 		}
 
-		public static T FindObjectOfType<T>() where T : Object
-		{
-			foreach (GameObject go in Engine.LiveObjects())
-			{
-				if (!go.activeInHierarchy) continue;
-				if (typeof(GameObject) == typeof(T)) return go as T;
-				Component c = go.GetComponent(typeof(T));
-				if (c != null && (!(c is Behaviour b) || b.enabled)) return c as T;
-			}
-			return null;
-		}
-
 		public static T Instantiate<T>(T original) where T : Object => (T)CloneObject(original, null, null, false);
 		public static T Instantiate<T>(T original, Transform parent) where T : Object => Instantiate(original, parent, false);
 		public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object
@@ -175,7 +163,6 @@ namespace UnityEngine
 
 	public class ScriptableObject : Object
 	{
-		public static T CreateInstance<T>() where T : ScriptableObject, new() => new T();
 		internal ScriptableObject Copy() => (ScriptableObject)MemberwiseClone();
 	}
 

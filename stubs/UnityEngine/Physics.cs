@@ -74,15 +74,9 @@ namespace UnityEngine
 		public GameObject gameObject { get; internal set; }
 	}
 
-	public enum RigidbodyConstraints { None = 0, FreezeAll = 126 }
-
 	public class Rigidbody : Component
 	{
-		public bool isKinematic;
-		public bool useGravity = true;
-		public Vector3 velocity;
 		public Vector3 angularVelocity;
-		public RigidbodyConstraints constraints;
 	}
 
 	public struct JointLimits
@@ -94,6 +88,5 @@ namespace UnityEngine
 	public class HingeJoint : Component
 	{
 		public JointLimits limits;
-		public bool useLimits;
 	}
 }

@@ -14,8 +14,6 @@ namespace UnityEngine
 	{
 		public static float time { get; internal set; }
 		public static float deltaTime { get; internal set; }
-		public static float unscaledDeltaTime { get; internal set; }
-		public static int frameCount { get; internal set; }
 		public static float timeScale = 1f;
 	}
 
@@ -35,7 +33,6 @@ namespace UnityEngine
 
 		public static bool GetKeyDown(KeyCode key) => down.Contains(key);
 		public static bool GetKeyUp(KeyCode key) => up.Contains(key);
-		public static bool GetKey(KeyCode key) => held.Contains(key);
 		public static bool GetKeyDown(string name) => down.Contains(KeyByName(name));
 
 		internal static KeyCode KeyByName(string name)
@@ -100,7 +97,6 @@ namespace UnityEngine
 	public static class Debug
 	{
 		public static void Log(object message) { Console.WriteLine(message); }
-		public static void LogWarning(object message) { Console.WriteLine(message); }
 		public static void LogError(object message) { Console.WriteLine(message); }
 		public static void LogException(Exception e) { Console.WriteLine(e); }
 	}
@@ -130,10 +126,6 @@ namespace UnityEngine
 		}
 
 		internal static void Reload() { values = null; }
-
-		public static bool HasKey(string key) => Values.ContainsKey(key);
-		public static void DeleteKey(string key) { Values.Remove(key); Save(); }
-		public static void DeleteAll() { Values.Clear(); Save(); }
 
 		public static int GetInt(string key) => GetInt(key, 0);
 		public static int GetInt(string key, int defaultValue) =>

@@ -62,12 +62,6 @@ namespace UnityEngine
 		public int childCount => children.Count;
 		public Transform GetChild(int index) => children[index];
 		public IEnumerator GetEnumerator() => new List<Transform>(children).GetEnumerator();
-		public void SetAsLastSibling()
-		{
-			if (parentField == null) return;
-			parentField.children.Remove(this);
-			parentField.children.Add(this);
-		}
 
 		/// <summary>A child by name, or by a path of names ("A/B"); inactive children count.</summary>
 		public Transform Find(string path)

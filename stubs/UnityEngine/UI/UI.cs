@@ -14,8 +14,6 @@ namespace UnityEngine
 	public class CanvasGroup : UIBehaviour
 	{
 		public float alpha = 1f;
-		public bool interactable = true;
-		public bool blocksRaycasts = true;
 	}
 
 	public static class RectTransformUtility
@@ -129,7 +127,7 @@ namespace UnityEngine.UI
 
 		public void OnDrag(PointerEventData eventData)
 		{
-			float hidden = Mathf.Max(content.sizeDelta.x - GetComponent<RectTransform>().sizeDelta.x, 0);
+			float hidden = System.Math.Max(content.sizeDelta.x - GetComponent<RectTransform>().sizeDelta.x, 0);
 			Vector3 p = content.localPosition;
 			p.x = Mathf.Clamp(p.x + eventData.position.x - transform.position.x, -hidden, 0);
 			content.localPosition = p;
