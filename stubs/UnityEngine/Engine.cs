@@ -401,6 +401,7 @@ namespace UnityEngine
 			overlaps.Clear();
 			pendingScene = null;
 			activeScene = "";
+			Time.time = 0;
 		}
 
 		/// <summary>Builds an asset (a prefab): its objects are not live and get no messages.</summary>
