@@ -8,8 +8,7 @@ static class CatcherBallScene
 {
 	public static void Build()
 	{
-		GameObject canvas = Kit.UI("Canvas", null);
-		canvas.AddComponent<Canvas>();
+		GameObject canvas = Kit.Canvas();
 		GameObject camSphere = Kit.Obj("camSphere", null, "CatcherGestureControll");
 		camSphere.Add<CameraMoveInputGesture>();
 		Camera cam = Kit.Obj("Main Camera", camSphere, "MainCamera").At(0, 1, -6).Add<Camera>();

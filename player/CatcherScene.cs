@@ -8,8 +8,7 @@ static class CatcherScene
 {
 	public static void Build()
 	{
-		GameObject canvas = Kit.UI("Canvas", null);
-		canvas.AddComponent<Canvas>();
+		GameObject canvas = Kit.Canvas();
 		TopBarController topbar = TopBar.Build(canvas, 2);
 		EneBar.Build(canvas);
 		Kit.Obj("UICamera", null, "UICamera").Add<Camera>();
@@ -95,9 +94,15 @@ static class CatcherScene
 		GameObject box = Kit.Obj("ItemBox", null, "Item");
 		box.Add<BoxCollider>("size", new Vector3(0.5f, 0.5f, 0.5f));
 		box.Add<ItemKind>("itemKind", 0);
+		BoxBody(box);
+		return box;
+	}
+
+	/// <summary>A box's ItemBoxController with its body and the prize image inside.</summary>
+	static void BoxBody(GameObject box)
+	{
 		box.Add<ItemBoxController>("matBodys", new[] { new Material { name = "box_body" } },
 			"myBody", Kit.Obj("myBody", box).Add<MeshRenderer>().gameObject, "myImage", Kit.Obj("myImage", box).Add<MeshRenderer>().gameObject);
-		return box;
 	}
 
 	static GameObject Jewel(string name, int point)
@@ -115,15 +120,13 @@ static class CatcherScene
 		var reveal = root.Add<ItemGetEventController>();
 		GameObject eventBox = Kit.Obj("eventBox", root).At(-0.02f, 2f, 0.27f);
 		eventBox.Add<Animator>();
-		eventBox.Add<ItemBoxController>("matBodys", new[] { new Material { name = "box_body" } },
-			"myBody", Kit.Obj("myBody", eventBox).Add<MeshRenderer>().gameObject, "myImage", Kit.Obj("myImage", eventBox).Add<MeshRenderer>().gameObject);
+		BoxBody(eventBox);
 		GameObject imageGet = Kit.UI("imageGet", canvas).Hidden();
 		imageGet.Add<Image>();
 		imageGet.Add<CanvasGroup>();
 		GameObject info = Kit.UI("uiPrizeInfo", canvas);
 		GameObject waku = Kit.UI("uiPrizeInfoWaku", info).At(0, -400, 0);
-		GameObject next = Kit.Button("nextButton", info, reveal, "TapNextPrize");
-		next.GetComponentInChildren<Text>().name = "nextText";
+		Text nextText = Kit.Label(Kit.Button("nextButton", info, reveal, "TapNextPrize"), "nextText");
 		Kit.Button("shareButton", info, reveal, "sharePrize");
 		return root.Add<ItemGetEventController>("getItemsFolder", getItems,
 			"myCameraObj", Kit.Obj("eventCamera", root).Add<Camera>().gameObject,
@@ -138,6 +141,6 @@ static class CatcherScene
 			"uiPrizeInfoCount", Kit.Text("uiPrizeInfoCount", waku),
 			"uiPrizeInfoCount2", Kit.Text("uiPrizeInfoCount2", waku),
 			"imageNew", Kit.Text("imageNew", waku, "NEW").gameObject.Hidden(),
-			"nextText", next.GetComponentInChildren<Text>()).gameObject;
+			"nextText", nextText).gameObject;
 	}
 }

@@ -9,8 +9,7 @@ static class Collection
 	public static GameObject Build<T>(out NavigationController nav, out T stage) where T : MonoBehaviour
 	{
 		Kit.Obj("Main Camera", null, "MainCamera").Add<Camera>();
-		GameObject canvas = Kit.UI("Canvas", null);
-		canvas.AddComponent<Canvas>();
+		GameObject canvas = Kit.Canvas();
 		GameObject header = Kit.UI("navigationView", canvas);
 		nav = header.Add<NavigationController>();
 		header.Add<NavigationController>("txtTitle", Kit.Text("txtTitle", header), "txtSubTitle", Kit.Text("txtSubTitle", header),
@@ -35,14 +34,6 @@ static class Collection
 		var c = cell.Add<PrizeItemCell>();
 		return cell.Add<PrizeItemCell>("imgItem", Kit.UI("imgItem", cell).Add<Image>(), "txtTitle", Kit.Text("txtTitle", cell),
 			"txtSubTitle", Kit.Text("txtSubTitle", cell), "goodsButton", goods = Kit.Button("goodsButton", cell, c, "TappedGoods"),
-			"goodsImage", Kit.UI("goodsImage", goods).Add<Image>(), "goodsText", Label(goods, "goodsText"));
-	}
-
-	/// <summary>A button's label that fills a field, named after it.</summary>
-	public static Text Label(GameObject button, string name)
-	{
-		Text t = button.GetComponentInChildren<Text>(true);
-		t.gameObject.name = name;
-		return t;
+			"goodsImage", Kit.UI("goodsImage", goods).Add<Image>(), "goodsText", Kit.Label(goods, "goodsText"));
 	}
 }

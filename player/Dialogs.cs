@@ -16,8 +16,7 @@ static class Dialogs
 
 	static GameObject Canvas<T>(string name, out T c) where T : Component
 	{
-		GameObject root = Kit.UI(name, null);
-		root.AddComponent<Canvas>();
+		GameObject root = Kit.Canvas(name);
 		c = root.AddComponent<T>();
 		return root;
 	}
@@ -123,8 +122,6 @@ static class Dialogs
 	static void Label(Component c, string field, GameObject button, string labelField)
 	{
 		Kit.Set(c, field, button.GetComponent<Button>());
-		Text label = button.GetComponentInChildren<Text>();
-		label.name = labelField;
-		Kit.Set(c, labelField, label);
+		Kit.Set(c, labelField, Kit.Label(button, labelField));
 	}
 }

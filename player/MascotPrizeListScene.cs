@@ -17,7 +17,7 @@ static class MascotPrizeListScene
 		page.Add<MascotPrizeItemScrollController>("prizeScene", stage, "cellParent", content, "itemCell", itemCell,
 			"seriesCell", series.Add<SeriesInfoCell>("imgSeries", Kit.UI("imgSeries", series).Add<Image>(),
 				"txtTitle", Kit.Text("txtTitle", series), "txtCompany", Kit.Text("txtCompany", series),
-				"gotoWeb", Collection.Label(web = Kit.Button("buttonWeb", series, pageView, "OnSeriesButton"), "gotoWeb")));
+				"gotoWeb", Kit.Label(web = Kit.Button("buttonWeb", series, pageView, "OnSeriesButton"), "gotoWeb")));
 		Kit.Button("buttonShare", page, pageView, "shareItemCount");
 
 		GameObject top = Kit.UI("MascotPrizeTopScrollView", canvas);

@@ -10,8 +10,7 @@ static class MissionScene
 {
 	public static void Build()
 	{
-		GameObject canvas = Kit.UI("Canvas", null);
-		canvas.AddComponent<Canvas>();
+		GameObject canvas = Kit.Canvas();
 		// The top bar has no back target for this scene: its back button calls the scene's controller,
 		// and settings is not placed.
 		Transform bar = TopBar.Build(canvas, 3).transform;

@@ -8,8 +8,7 @@ static class SelectScene
 {
 	public static void Build()
 	{
-		GameObject canvas = Kit.UI("Canvas", null);
-		canvas.AddComponent<Canvas>();
+		GameObject canvas = Kit.Canvas();
 		TopBar.Build(canvas, 1);
 
 		// Each machine is one row (220) wide.

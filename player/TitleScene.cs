@@ -9,8 +9,7 @@ static class TitleScene
 	public static void Build()
 	{
 		Kit.Obj("Main Camera", null, "MainCamera").Add<Camera>();
-		GameObject canvas = Kit.UI("Canvas", null);
-		canvas.AddComponent<Canvas>();
+		GameObject canvas = Kit.Canvas();
 		// Today's mascots come first: their Start must run before the controller hides them.
 		GameObject view = Kit.UI("todaysItemView", canvas);
 		var items = new TitleTodaysItem[3];
