@@ -91,6 +91,7 @@ public class BallArmMoveController : MonoBehaviour
 	public void DropItem()
 	{
 		catcher.GetComponent<BallArmCatchController>().ArmOpenAndCloseStart();
+		catcher.GetComponent<BallArmCatchController>().MoveToItemsFolder();
 		// Checks after 1.5 seconds, while the 4-second open-and-close is still running.
 		Invoke("CheckGetItem", 1.5f);
 	}

@@ -603,6 +603,7 @@ public class GameManager: MonoBehaviour
 
         // Saved on every win, before achievements are reported.
         SavePrizeCount();
+        PrefsManager.Instance.saveMachinePrizeCount(selectedMachineID, PrefsManager.Instance.MachinePrizeCount(selectedMachineID) + 1);
 
         // These thresholds are checked on every win, not only when first crossed, so each
         // achievement call repeats afterwards.

@@ -77,7 +77,7 @@ public class ItemCreateController : MonoBehaviour {
 
         GameObject jewel = null;
         // A jewel object made once for a slot is reused after it was hidden by ItemGet, so its
-        // type and height stay the same.
+        // type stays the same; either way it is placed at its slot below.
         if (this.itemsArray[itemZ, itemX] != null)
         {
             jewel = this.itemsArray[itemZ, itemX].gameObject;
@@ -87,14 +87,13 @@ public class ItemCreateController : MonoBehaviour {
 
             //jewelに、乱数を使って決めたアイテムをランダムで入れる。
             jewel = Instantiate(itemPrefav[UnityEngine.Random.Range(0, itemPrefav.Length)], transform);
-            // X spreads across -1.3 to 1.3 (itemX 0 gives -1.3, 4 gives 1.3). Z runs from -0.5 to
-            // 1.0 (itemZ 2 gives 1.0). Height is random.
-            jewel.transform.localPosition = new Vector3(-1.3f + (2.6f * itemX / 4f), 
-                UnityEngine.Random.Range(1.1f, 1.8f), -0.5f + (1.5f * itemZ / 2f));
-
 			//ここにアイテムを設置した目印として、itemsArrayに入れておく。
             itemsArray[item.itemZ, item.itemX] = jewel;
         }
+        // X spreads across -1.3 to 1.3 (itemX 0 gives -1.3, 4 gives 1.3). Z runs from -0.5 to
+        // 1.0 (itemZ 2 gives 1.0). Height is random.
+        jewel.transform.localPosition = new Vector3(-1.3f + (2.6f * itemX / 4f), 
+            UnityEngine.Random.Range(1.1f, 1.8f), -0.5f + (1.5f * itemZ / 2f));
 
         // Links the jewel back to its slot so ItemGet can free that slot.
         jewel.GetComponent<ItemJewelController>().myStatus = item;

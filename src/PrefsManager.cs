@@ -166,6 +166,11 @@ public class PrefsManager
         return PlayerPrefs.GetInt("MachinePrizeCount" + kind, 0);
     }
 
+    public void saveMachinePrizeCount(int kind, int count)
+    {
+        PlayerPrefs.SetInt("MachinePrizeCount" + kind, count);
+    }
+
     //--------------------------- 設定 ---------------------------------
 
     /// <summary>

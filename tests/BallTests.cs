@@ -51,6 +51,12 @@ public class BallTests : PlayerTest
 		Assert.All(hands, h => Assert.Equal(60f, h.localEulerAngles.x, 1));
 		Assert.Contains("button startButton", released);
 		Assert.DoesNotContain("catchButton", released);
+		Assert.Equal("items", box.parent.name);
+
+		Vector3 left = box.position;
+		Run("tap startButton", "wait 0.1", "tap catchButton", "wait 8");
+		Assert.Equal(0, GameObject.Find("catchedFolder").transform.childCount);
+		Assert.Equal(left, box.position);
 	}
 
 	[Fact]

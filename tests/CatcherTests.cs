@@ -41,6 +41,16 @@ public class CatcherTests : PlayerTest
 	}
 
 	[Fact]
+	public void AWinCountsForTheMachineItWasWonIn()
+	{
+		StartRound();
+		Grab(1.3f, 1.39f, 18);
+		string select = Run("tap nextButton", "wait 3", "scene Select", "wait 0.1", "show");
+		Assert.Contains("text countText: 1" + Text("MachineCount") + "\ntext Title: " + Text("Machine1Title"), select);
+		Assert.Contains("text countText: 0" + Text("MachineCount"), select);
+	}
+
+	[Fact]
 	public void EmptyGrabEndsTheRound()
 	{
 		StartRound();
@@ -72,6 +82,20 @@ public class CatcherTests : PlayerTest
 		Assert.Equal(1000, PrefsManager.Instance.CoinCount());
 		Grab(0.1f, 0.1f);
 		Assert.Equal(1100, PrefsManager.Instance.CoinCount());
+	}
+
+	[Fact]
+	public void ACollectedJewelComesBackAtItsSlotAndPaysOnlyInTheHole()
+	{
+		StartRound();
+		var create = GameObject.Find("itemCreate").GetComponent<ItemCreateController>();
+		ItemJewelController jewel = create.GetComponentInChildren<ItemJewelController>();
+		Run("move " + jewel.name + " 0 -1 -2.2", "wait 0.1");
+		while (!jewel.gameObject.activeSelf) create.CreateItem();
+		Assert.Contains("text coinText: 001100", Run("wait 0.1", "show"));
+		Assert.Equal(-1.3f + 2.6f * jewel.myStatus.itemX / 4f, jewel.transform.localPosition.x, 3);
+		Assert.Equal(-0.5f + 1.5f * jewel.myStatus.itemZ / 2f, jewel.transform.localPosition.z, 3);
+		Assert.Contains("text coinText: 001200", Run("move " + jewel.name + " 0 -1 -2.2", "show"));
 	}
 
 	[Fact]
