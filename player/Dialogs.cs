@@ -53,7 +53,8 @@ static class Dialogs
 		GameObject label = gamecenter.GetComponentInChildren<Text>().gameObject;
 		label.name = "lblGameCenter";
 		Kit.Set(c, "lblGameCenter", label);
-		Kit.Set(c, "bgmSlider", Kit.UI("bgmSlider", root).Add<Slider>());
+		// Across the screen's middle from x 120 to 520: a drag to x 120 gives 0, to x 520 gives 1.
+		Kit.Set(c, "bgmSlider", Kit.UI("bgmSlider", root).At(320, 568, 0).Add<RectTransform>("sizeDelta", new Vector2(400, 40)).gameObject.Add<Slider>());
 		Kit.Button("btnQueryChan", root, c, "TapQueryChan");
 		return root;
 	}

@@ -14,6 +14,7 @@ public static class Player
 	{
 		PlayerHost.Reset();
 		PlayerHost.SaveFolder = saveFolder;
+		TitleScene.Mixer = new UnityEngine.Audio.AudioMixer { name = "MasterMixer" };
 		PlayerHost.RegisterScene("Title", TitleScene.Build);
 		PlayerHost.RegisterScene("Select", SelectScene.Build);
 		PlayerHost.RegisterScene("Catcher", CatcherScene.Build);
@@ -88,7 +89,7 @@ public static class Player
 
 	static bool IsButton(GameObject go) => go.GetComponent<Button>() != null || go.GetComponent<UnityEngine.EventSystems.IPointerUpHandler>() != null;
 
-	/// <summary>The scene, each active text (TextMesh Pro too), button, toggle and slider, and the sounds playing.</summary>
+	/// <summary>The scene, each active text (TextMesh Pro too), button, toggle and slider, the mixer's volume, and the sounds playing.</summary>
 	static void Show()
 	{
 		Console.WriteLine("scene: " + PlayerHost.ActiveScene);
@@ -104,6 +105,8 @@ public static class Player
 			if (go.GetComponent<Slider>() is Slider slider)
 				Console.WriteLine("slider " + go.name + ": " + slider.value.ToString("0.00", CultureInfo.InvariantCulture));
 		}
+		if (TitleScene.Mixer.GetFloat("MasterVolume", out float volume))
+			Console.WriteLine("mixer " + TitleScene.Mixer.name + " MasterVolume: " + volume.ToString("+0.0;-0.0;0.0", CultureInfo.InvariantCulture) + " dB");
 		foreach (GameObject go in PlayerHost.Objects)
 		{
 			if (go.GetComponent<AudioSource>() is AudioSource s && s.isPlaying)

@@ -6,6 +6,9 @@ using UnityEngine.UI;
 
 static class TitleScene
 {
+	/// <summary>The master mixer asset: one for the whole run, made at start.</summary>
+	internal static AudioMixer Mixer;
+
 	public static void Build()
 	{
 		Kit.Obj("Main Camera", null, "MainCamera").Add<Camera>();
@@ -38,7 +41,7 @@ static class TitleScene
 			"mascotPrize", Kit.Text("mascotPrize", canvas),
 			"mascotRandom", Kit.Text("mascotRandom", canvas),
 			"sliderUI", slider,
-			"mixer", new AudioMixer { name = "MasterMixer" },
+			"mixer", Mixer,
 			"todaysItemView", view.Add<TitleTodaysItemView>("todaysItems", items));
 		Kit.Button("buttonTweet", canvas, title, "TappedTweet");
 		Kit.Button("buttonClose", canvas, title, "tappedClose");

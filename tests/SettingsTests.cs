@@ -1,8 +1,5 @@
 using System.Linq;
-using System.Reflection;
 using UnityEngine;
-using UnityEngine.Audio;
-using UnityEngine.UI;
 using Xunit;
 
 public class SettingsTests : PlayerTest
@@ -24,18 +21,14 @@ public class SettingsTests : PlayerTest
 		Assert.Contains("text txtTitle: 設定", opened);
 		Assert.Contains("button buttonStart: Start", opened);
 
-		GameObject.Find("bgmSlider").GetComponent<Slider>().value = 1f;
-		string closed = Run("tap btnClose", "show");
+		Assert.Contains("slider bgmSlider: 0.25", Run("drag bgmSlider 220 568", "show"));
+		string closed = Run("drag bgmSlider 900 568", "tap btnClose", "show");
 		Assert.False(GameManager.instance.isOverlayWindow);
 		Assert.Contains("button buttonStart: スタート", closed);
 		Assert.Contains("button btnGameCenter", closed);
 		Assert.DoesNotContain("txtTitle", closed);
 
-		Run("scene Title", "wait 1");
-		var title = GameObject.Find("TitleSceneController").GetComponent<TitleSceneController>();
-		var mixer = (AudioMixer)typeof(TitleSceneController).GetField("mixer", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(title);
-		Assert.True(mixer.GetFloat("MasterVolume", out float volume));
-		Assert.Equal(10f, volume);
+		Assert.Contains("mixer MasterMixer MasterVolume: +10.0 dB", Run("scene Title", "wait 1", "show"));
 		Assert.Contains("slider bgmSlider: 1.00", Run("tap buttonSettings", "show"));
 	}
 

@@ -61,7 +61,9 @@ namespace UnityEngine.UI
 		public ButtonClickedEvent onClick = new ButtonClickedEvent();
 	}
 
-	public class Slider : Selectable
+	/// <summary>A drag sets the value under the pointer along the slider's width: its left end is
+	/// minValue, its right end maxValue.</summary>
+	public class Slider : Selectable, IDragHandler
 	{
 		public class SliderEvent : UnityEvent<float> { }
 		public SliderEvent onValueChanged = new SliderEvent();
@@ -79,6 +81,14 @@ namespace UnityEngine.UI
 				valueField = v;
 				onValueChanged.Invoke(v);
 			}
+		}
+
+		public void OnDrag(PointerEventData eventData)
+		{
+			var rt = (RectTransform)transform;
+			float width = rt.sizeDelta.x * rt.lossyScale.x;
+			float left = RectTransformUtility.WorldToScreenPoint(null, rt.position).x - width * rt.pivot.x;
+			value = Mathf.Lerp(minValue, maxValue, (eventData.position.x - left) / width);
 		}
 	}
 
