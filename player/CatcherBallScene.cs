@@ -11,7 +11,7 @@ static class CatcherBallScene
 		GameObject canvas = Kit.Canvas();
 		GameObject camSphere = Kit.Obj("camSphere", null, "CatcherGestureControll");
 		camSphere.Add<CameraMoveInputGesture>();
-		Camera cam = Kit.Obj("Main Camera", camSphere, "MainCamera").At(0, 1, -6).Add<Camera>();
+		Camera cam = Kit.MainCamera(camSphere).At(0, 1, -6).GetComponent<Camera>();
 
 		GameObject items = Kit.Obj("items");
 		items.Add<ItemsBallInitController>();

@@ -15,7 +15,7 @@ static class CatcherScene
 
 		GameObject camSphere = Kit.Obj("camSphere", null, "CatcherGestureControll");
 		camSphere.Add<CameraMoveInputGesture>();
-		Camera cam = Kit.Obj("Main Camera", camSphere, "MainCamera").At(0, 1, -6).Add<Camera>();
+		Camera cam = Kit.MainCamera(camSphere).At(0, 1, -6).GetComponent<Camera>();
 
 		// The prize boxes and the claw.
 		GameObject items = Kit.Obj("items");

@@ -8,7 +8,7 @@ static class Collection
 	/// <summary>The camera, the canvas with the header, and the stage (prizeScene); returns the canvas.</summary>
 	public static GameObject Build<T>(out NavigationController nav, out T stage) where T : MonoBehaviour
 	{
-		Kit.Obj("Main Camera", null, "MainCamera").Add<Camera>();
+		Kit.MainCamera();
 		GameObject canvas = Kit.Canvas();
 		GameObject header = Kit.UI("navigationView", canvas);
 		nav = header.Add<NavigationController>();

@@ -18,7 +18,7 @@ static class MissionScene
 		PlayerHost.Wire(bar.Find("buttonBack").GetComponent<Button>().onClick, Kit.Obj("MissionSceneController").Add<MissionSceneController>(), "TappedBack");
 
 		GameObject camSphere = Kit.Obj("camSphere");
-		Camera cam = Kit.Obj("Main Camera", camSphere, "MainCamera").At(0, 1, -6).Add<Camera>();
+		Camera cam = Kit.MainCamera(camSphere).At(0, 1, -6).GetComponent<Camera>();
 
 		GameObject items = Kit.Obj("items");
 		items.Add<ItemCapsuleInitController>("itemPrefab", PlayerHost.Asset(Capsule));

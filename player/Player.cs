@@ -89,7 +89,7 @@ public static class Player
 
 	static bool IsButton(GameObject go) => go.GetComponent<Button>() != null || go.GetComponent<UnityEngine.EventSystems.IPointerUpHandler>() != null;
 
-	/// <summary>The scene, each active text (TextMesh Pro too), button, toggle and slider, the mixer's volume, and the sounds playing.</summary>
+	/// <summary>The scene, each active text (TextMesh Pro too), button, toggle, slider and camera (its viewport), the mixer's volume, and the sounds playing.</summary>
 	static void Show()
 	{
 		Console.WriteLine("scene: " + PlayerHost.ActiveScene);
@@ -104,6 +104,8 @@ public static class Player
 				Console.WriteLine("toggle " + go.name + ": " + (toggle.isOn ? "on" : "off"));
 			if (go.GetComponent<Slider>() is Slider slider)
 				Console.WriteLine("slider " + go.name + ": " + slider.value.ToString("0.00", CultureInfo.InvariantCulture));
+			if (go.GetComponent<Camera>() is Camera cam && cam.enabled)
+				Console.WriteLine("camera " + go.name + ": (" + string.Join(", ", new[] { cam.rect.x, cam.rect.y, cam.rect.width, cam.rect.height }.Select(v => v.ToString("0.00", CultureInfo.InvariantCulture))) + ")");
 		}
 		if (TitleScene.Mixer.GetFloat("MasterVolume", out float volume))
 			Console.WriteLine("mixer " + TitleScene.Mixer.name + " MasterVolume: " + volume.ToString("+0.0;-0.0;0.0", CultureInfo.InvariantCulture) + " dB");

@@ -11,7 +11,7 @@ static class TitleScene
 
 	public static void Build()
 	{
-		Kit.Obj("Main Camera", null, "MainCamera").Add<Camera>();
+		Kit.MainCamera();
 		GameObject canvas = Kit.Canvas();
 		// Today's mascots come first: their Start must run before the controller hides them.
 		GameObject view = Kit.UI("todaysItemView", canvas);

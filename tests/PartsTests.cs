@@ -4,50 +4,10 @@ using TalmeMex;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
-using Layout = GameManager.MY_SCREEN_LAYOUT;
 
 /// <summary>The parts no scene of the player holds: each test builds the few objects it needs, as a scene would.</summary>
 public class PartsTests : PlayerTest
 {
-	static Camera AspectCamera(string name) => Kit.Obj(name).Add<Camera>().gameObject.Add<AspectCamera>().GetComponent<Camera>();
-
-	[Theory]
-	[InlineData(640, 800, Layout.wideCenter, 960)]
-	[InlineData(640, 1024, Layout.heightCenter, 960)]
-	[InlineData(640, 1280, Layout.heightBigCenter, 1136)]
-	[InlineData(600, 796, Layout.IPAD, 1024 * 640 / 768f)]
-	public void AspectCameraBoxesEachLayoutToTheGameRatio(int width, int height, Layout layout, float gameHeight)
-	{
-		PlayerHost.SetScreen(width, height);
-		try
-		{
-			Start();
-			Assert.Equal(layout, GameManager.instance.myLayout);
-			Camera cam = PlayerHost.Build(() => { AspectCamera("other"); return AspectCamera("cam"); });
-			void Fits()
-			{
-				Rect r = cam.rect;
-				Assert.Equal(640 / gameHeight, r.width * Screen.width / (r.height * Screen.height), 3);
-				Assert.Equal(0.5f, r.x + r.width / 2, 3);
-				Assert.Equal(0.5f, r.y + r.height / 2, 3);
-			}
-			Run("wait 0.1");
-			Fits();
-			Assert.True(layout == Layout.wideCenter || layout == Layout.IPAD ? cam.rect.width < 1 : cam.rect.height < 1);
-			PlayerHost.SetScreen(width, height + 100);
-			Run("wait 0.1");
-			Fits();
-
-			GameObject background = GameObject.Find("Background Color Camera");
-			Run("scene Title");
-			PlayerHost.Build(() => AspectCamera("cam"));
-			Run("wait 0.1");
-			Assert.Equal(1, PlayerHost.Objects.Count(o => o.name == "Background Color Camera"));
-			Assert.True(background != null);
-		}
-		finally { PlayerHost.SetScreen(640, 1136); }
-	}
-
 	static GameObject PopupText(string name) => Kit.Text(name, null).gameObject;
 
 	[Fact]

@@ -3,6 +3,7 @@ using System.Globalization;
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using Layout = GameManager.MY_SCREEN_LAYOUT;
 
 public class TitleTests : PlayerTest
 {
@@ -18,6 +19,40 @@ public class TitleTests : PlayerTest
 		Assert.Equal(GameManager.MY_SCREEN_LAYOUT.heightBigCenter, GameManager.instance.myLayout);
 		Assert.Equal(japanese, PrefsManager.Instance.Localize());
 		Assert.Contains("text mascotTitle: " + Text("MascotTitle"), Run("show"));
+	}
+
+	[Theory]
+	[InlineData(640, 800, Layout.wideCenter, 960, "(0.08, 0.00, 0.83, 1.00)")]
+	[InlineData(640, 1024, Layout.heightCenter, 960, "(0.00, 0.03, 1.00, 0.94)")]
+	[InlineData(640, 1280, Layout.heightBigCenter, 1136, "(0.00, 0.06, 1.00, 0.89)")]
+	[InlineData(600, 796, Layout.IPAD, 1024 * 640 / 768f, "(0.00, 0.00, 1.00, 1.00)")]
+	public void MainCameraIsBoxedToTheGameRatioInEachLayoutAndScene(int width, int height, Layout layout, float gameHeight, string rect)
+	{
+		PlayerHost.SetScreen(width, height);
+		try
+		{
+			Start();
+			Assert.Equal(layout, GameManager.instance.myLayout);
+			void Fits()
+			{
+				Rect r = Camera.main.rect;
+				Assert.Equal(640 / gameHeight, r.width * Screen.width / (r.height * Screen.height), 3);
+				Assert.Equal(0.5f, r.x + r.width / 2, 3);
+				Assert.Equal(0.5f, r.y + r.height / 2, 3);
+			}
+			Assert.Contains("camera Main Camera: " + rect, Run("wait 0.1", "show"));
+			Fits();
+			PlayerHost.SetScreen(width, height + 100);
+			Run("wait 0.1");
+			Fits();
+
+			GameObject background = GameObject.Find("Background Color Camera");
+			Run("scene Catcher", "wait 0.1");
+			Fits();
+			Assert.Equal(1, PlayerHost.Objects.Count(o => o.name == "Background Color Camera"));
+			Assert.True(background != null);
+		}
+		finally { PlayerHost.SetScreen(640, 1136); }
 	}
 
 	[Fact]
