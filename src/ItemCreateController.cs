@@ -87,6 +87,7 @@ public class ItemCreateController : MonoBehaviour {
 
             //jewelに、乱数を使って決めたアイテムをランダムで入れる。
             jewel = Instantiate(itemPrefav[UnityEngine.Random.Range(0, itemPrefav.Length)], transform);
+
 			//ここにアイテムを設置した目印として、itemsArrayに入れておく。
             itemsArray[item.itemZ, item.itemX] = jewel;
         }
