@@ -13,7 +13,7 @@ static class TitleScene
 	{
 		Kit.MainCamera();
 		GameObject canvas = Kit.Canvas();
-		// Today's mascots come first: their Start must run before the controller hides them.
+		var title = Kit.Obj("TitleSceneController").Add<TitleSceneController>();
 		GameObject view = Kit.UI("todaysItemView", canvas);
 		var items = new TitleTodaysItem[3];
 		for (int i = 0; i < 3; i++)
@@ -22,7 +22,6 @@ static class TitleScene
 			item.AddComponent<Image>();
 			items[i] = item.Add<TitleTodaysItem>();
 		}
-		var title = Kit.Obj("TitleSceneController").Add<TitleSceneController>();
 
 		TopBar.Build(canvas, 0);
 

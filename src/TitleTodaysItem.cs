@@ -8,7 +8,7 @@ public class TitleTodaysItem : MonoBehaviour {
     PrizeItem myItem;
 
 	// Use this for initialization
-	void Start () {
+	void Awake () {
         myImage = GetComponent<Image>();
 		
 	}
@@ -16,7 +16,7 @@ public class TitleTodaysItem : MonoBehaviour {
     public void setupTodaysItem(PrizeItem item)
     {
         myItem = item;
-        // Requires Start to have run first, or myImage is still null.
+        // Requires Awake to have run first, or myImage is still null.
         myImage.sprite = Resources.Load<Sprite>(ResourcePath.ItemImagePath(item.seriesNo,item.id));
     }
 
