@@ -140,7 +140,7 @@ public class EneTimerUIController : MonoBehaviour {
 
             eneCurrentImage();
             PrefsManager.Instance.saveEnergyPoint(eneCurrentPoint);
-            PrefsManager.Instance.saveLastRecoveryTime(GameManager.instance.baseTimeTick);
+            PrefsManager.Instance.saveLastRecoveryTime(GameManager.instance.lastRecoveryTick);
 
         } else {
             // With no saved recovery time, the first period starts now.
@@ -232,14 +232,15 @@ public class EneTimerUIController : MonoBehaviour {
     {
         eneCurrentPoint += ene;
 
-         // Ad energy is clamped to max.
-         if (eneCurrentPoint > eneMaxPoint) {
+         // Ad energy is clamped to max, and a full meter shows MAX and stops the countdown.
+         if (eneCurrentPoint >= eneMaxPoint) {
             eneCurrentPoint = eneMaxPoint;
+            EneMax();
         }
 
         eneCurrentImage();
         PrefsManager.Instance.saveEnergyPoint(eneCurrentPoint);
-        PrefsManager.Instance.saveLastRecoveryTime(GameManager.instance.baseTimeTick);
+        PrefsManager.Instance.saveLastRecoveryTime(GameManager.instance.lastRecoveryTick);
     }
 
 

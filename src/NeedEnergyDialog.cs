@@ -197,12 +197,14 @@ public class NeedEnergyDialog : MonoBehaviour
 					cancelButtonDelegate = () => {
 									},
 					okButtonDelegate = () => {
-						// Coins are deducted first so that updatePointView recomputes from the new
-						// balance.
+						// Coins are deducted and energy added first so that updatePointView recomputes
+						// from the new balance and the room left.
 						UseCoin(usePoint);
-						updatePointView();
 
-						eneRecoveryDelegate(takeEne);
+						if (eneRecoveryDelegate != null) {
+							eneRecoveryDelegate(takeEne);
+						}
+						updatePointView();
 
 						AddEneAction(takeEne);
 
@@ -335,7 +337,9 @@ public class NeedEnergyDialog : MonoBehaviour
 		// The upper bound is exclusive for ints, so the range is 10 to 30. Energy is granted here;
 		// only the popup waits for close.
 		rewardedPoint = Random.Range (10, 31);
-		eneRecoveryDelegate (rewardedPoint);
+		if (eneRecoveryDelegate != null) {
+			eneRecoveryDelegate (rewardedPoint);
+		}
 	}
 
 	private static GameObject prefab = null;

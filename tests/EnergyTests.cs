@@ -63,6 +63,11 @@ public class EnergyTests : PlayerTest
 		Run("resume");
 		Assert.Equal(20, Meter().currentEnergyPoint());
 
+		Run("pause"); // the 5 minutes left over count toward the next refill
+		PrefsManager.Instance.saveLastRecoveryTime(PrefsManager.Instance.LastRecoveryTime() - HalfHour * 9 / 10);
+		Run("resume");
+		Assert.Equal(25, Meter().currentEnergyPoint());
+
 		Run("pause");
 		PrefsManager.Instance.saveLastRecoveryTime(DateTime.Now.Ticks - 10 * HalfHour);
 		Run("resume");
@@ -102,6 +107,17 @@ public class EnergyTests : PlayerTest
 		PrefsManager.Instance.saveCoinCount(100);
 		Assert.Contains("text messageLabel: " + Text("GE_NeedP"), Run("tap pointButton", "show"));
 		Assert.Equal(7, PrefsManager.Instance.EnergyPoint());
+	}
+
+	[Fact]
+	public void DialogShownWithoutOptionsStillSellsAndRewards()
+	{
+		OpenCatcher(4, 550);
+		NeedEnergyDialog.Show(Meter());
+		Assert.Contains("text upgradeWindowText: " + Text("GE_up_head") + "5", Run("tap pointButton", "tap okButton", "wait 1", "show"));
+		Assert.Equal(50, PrefsManager.Instance.CoinCount());
+		Assert.DoesNotContain("upgradeWindowText", Run("wait 3", "show"));
+		Assert.Contains("text upgradeWindowText: " + Text("GE_up_head"), Run("tap adsButton", "wait 1", "show"));
 	}
 
 	[Fact]
