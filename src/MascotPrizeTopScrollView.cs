@@ -34,9 +34,8 @@ public class MascotPrizeTopScrollView : ViewController
             prize = GameManager.instance.PrizeCount();
             complete = GameManager.instance.PrizeCompletedCount();
             prizeAll = GameManager.instance.PrizeAllCount();
-            // If PrizeCount is zero this divides by zero and the float result is NaN, not an
-            // exception.
-            comp = ((float)complete / (float)prize) * 100f;
+            // If PrizeCount is zero this shows 0 % rather than dividing by zero.
+            comp = prize > 0 ? ((float)complete / (float)prize) * 100f : 0f;
             string message = GameManager.instance.LocalizedString("PrizeComp") + " " + comp.ToString("F2") + " % (" + complete + "/ " + prize + ") " + GameManager.instance.LocalizedString("PrizeRuikei") + " " + prizeAll + " " + GameManager.instance.LocalizedString("PrizeCount");
             return message;
         }

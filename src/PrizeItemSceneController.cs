@@ -12,7 +12,7 @@ public class PrizeItemSceneController : MonoBehaviour
     GameObject selected;
 
     /// <summary>
-    /// One position per slot; a set with more than three ids would index past this array and objs.
+    /// One position per slot; ids past the third get no model.
     /// </summary>
     Vector3[] dollState = {
         new Vector3(-0.33f,0.257f,-5.9f),
@@ -35,7 +35,7 @@ public class PrizeItemSceneController : MonoBehaviour
             int c = GameManager.instance.PrizeCurrentCountFromID(id);
             // Unowned prizes leave their slot empty, but num still advances, so each id keeps its
             // own slot.
-            if(c > 0)
+            if(c > 0 && num < dollState.Length)
             {
                 objs[num] = (GameObject)Instantiate(Resources.Load(ResourcePath.ItemModelPath(prizeset.seriesNo, id)), dollState[num], Quaternion.identity);
                 objs[num].transform.parent = prizeParent.transform;

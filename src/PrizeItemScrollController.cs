@@ -13,7 +13,7 @@ public class PrizeItemScrollController : ViewController
 
     private PrizeSetData myPrizeSet;
     /// <summary>
-    /// Fixed at three rows; a set with more ids overflows this array.
+    /// Three rows to start; grown for a set with more ids.
     /// </summary>
     private GameObject[] cells = new GameObject[3];
 
@@ -30,8 +30,8 @@ public class PrizeItemScrollController : ViewController
     {
         get
         {
-            // A set with no ids leaves prizeSyurui at 0, making comp NaN.
-            float comp = ((float)prizeComp / (float)prizeSyurui) * 100;
+            // A set with no ids leaves prizeSyurui at 0, which shows as 0 %.
+            float comp = prizeSyurui > 0 ? ((float)prizeComp / (float)prizeSyurui) * 100 : 0f;
             string message = GameManager.instance.LocalizedString("PrizeComp") + " " + comp.ToString("F2") + " % (" + prizeComp + "/ " + prizeSyurui + ") " + GameManager.instance.LocalizedString("PrizeRuikei") + " " + prizeRuikei.ToString() + " " + GameManager.instance.LocalizedString("PrizeCount");
             return message;
         }
@@ -58,6 +58,10 @@ public class PrizeItemScrollController : ViewController
         prizeSyurui = 0;
         prizeComp = 0;
         prizeRuikei = 0;
+        if (cells.Length < prizeset.prizeIds.Count)
+        {
+            System.Array.Resize(ref cells, prizeset.prizeIds.Count);
+        }
         foreach (int id in prizeset.prizeIds)
         {
             PrizeItem item = GameManager.instance.dollDataList.prizeitems.Find(x => x.id == id);

@@ -16,7 +16,7 @@ public class PrizeListScrollController : ViewController
 
     private PrizeSeriesData mySeries;
     /// <summary>
-    /// Capacity of 30 rows; a series with more sets would index out of range.
+    /// Capacity of 30 rows to start; grown for a series with more sets.
     /// </summary>
     private GameObject[] cells = new GameObject[30];
 
@@ -31,8 +31,8 @@ public class PrizeListScrollController : ViewController
             int prize = GameManager.instance.PrizeSeriesCount(mySeries.seriesNo);
             int complete = GameManager.instance.PrizeSeriesCompletedCount(mySeries.seriesNo);
             int prizeAll = GameManager.instance.PrizeSeriesAllCount(mySeries.seriesNo);
-            // Gives NaN when the series has no prizes.
-            float comp = ((float)complete / (float)prize) * 100f;
+            // Gives 0 % when the series has no prizes.
+            float comp = prize > 0 ? ((float)complete / (float)prize) * 100f : 0f;
             string message = GameManager.instance.LocalizedString("PrizeComp") + " " + comp.ToString("F2") + " % (" + complete + "/ " + prize + ") " + GameManager.instance.LocalizedString("PrizeRuikei") + " " + prizeAll + " " + GameManager.instance.LocalizedString("PrizeCount");
             return message;
         }
@@ -61,6 +61,10 @@ public class PrizeListScrollController : ViewController
 
         // Keeps only the sets whose seriesNo matches the selected series.
         List<PrizeSetData> list = GameManager.instance.prizeSetList.prize.FindAll(x => x.seriesNo == series.seriesNo);
+        if (cells.Length < list.Count)
+        {
+            System.Array.Resize(ref cells, list.Count);
+        }
         int n = 0;
         foreach (PrizeSetData prizeset in list)
         {

@@ -24,8 +24,8 @@ public class PrizeTopScrollView : ViewController
             int prize = GameManager.instance.PrizeCount();
             int complete = GameManager.instance.PrizeCompletedCount();
             int prizeAll = GameManager.instance.PrizeAllCount();
-            // NaN when PrizeCount is zero.
-            float comp = ((float)complete / (float)prize) * 100f;
+            // 0 % when PrizeCount is zero.
+            float comp = prize > 0 ? ((float)complete / (float)prize) * 100f : 0f;
             string message = GameManager.instance.LocalizedString("PrizeComp") + " " + comp.ToString("F2") + " % (" + complete + "/ " + prize + ") " + GameManager.instance.LocalizedString("PrizeRuikei") + " " + prizeAll + " " + GameManager.instance.LocalizedString("PrizeCount");
             return message;
         }

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using System.Text.RegularExpressions;
 using UnityEngine;
@@ -97,5 +98,20 @@ public class CollectionTests : PlayerTest
 
 		Assert.Contains("text txtTitle: Series 01\n", Run("tap backButton", "show"));
 		Assert.DoesNotContain("backButton", Run("tap backButton", "show"));
+	}
+
+	[Fact]
+	public void SeriesOfThirtyOneSetsAndSetOfFourIdsListEveryRow()
+	{
+		StartWith(0, 1, 3);
+		var four = new PrizeSetData { seriesNo = 0, prizeIds = new List<int> { 1, 3, 5, 0 }, nameEn = "Set 05" };
+		GameManager.instance.prizeSetList = new PrizeSetMaster();
+		GameManager.instance.prizeSetList.prize.AddRange(Enumerable.Repeat(four, 31));
+		Assert.Equal(31, Regex.Matches(Run("scene Prize", "wait 0.1", "tap cellButton", "show"), "text txtTitle: Set 05").Count);
+
+		string items = Run("tap cellButton", "show");
+		Assert.Contains("text txtTitle: Set 05\ntext txtSubTitle: Complete 75.00 % (3/ 4) Total 3  pcs\n", items);
+		Assert.Equal(4, Regex.Matches(items, "Owned :").Count);
+		Assert.Equal(new[] { "SD_QUERY_01(Clone)", "SD_QUERY_03(Clone)" }, Models());
 	}
 }
