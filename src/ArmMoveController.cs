@@ -24,12 +24,12 @@ public class ArmMoveController : MonoBehaviour {
 	public void MoveSideStart(bool isHorizontal){
 		// Same speed wherever the move starts: the time is the fraction of the travel left.
 		if (isHorizontal) {
-			float move_power = 1f - (catcher.transform.position.x + 1.1f)/2.6f;
+			float move_power = 1f - (catcher.transform.position.x + 1.1f)/2.2f;
 			if (move_power > 0f) {
 				tmp = catcher.transform.DOLocalMoveX (1.1f, 2.6f*move_power).SetEase (Ease.Linear).Play ();
 			}
 		} else {
-			float move_power = 1f - (catcher.transform.position.z + 1.64f)/4f;
+			float move_power = 1f - (catcher.transform.position.z + 1.64f)/3.28f;
 			if (move_power > 0f) {
 				tmp = catcher.transform.DOLocalMoveZ (1.64f, 4f*move_power).SetEase (Ease.Linear).Play ();
 			}

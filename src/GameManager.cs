@@ -658,11 +658,11 @@ public class GameManager: MonoBehaviour
             case 1:
                 for (int i = 0; i < 3; i++)
                 {
-                    // Example: with 10 sets, prizenum is 9, and day offset 12 becomes 12 % 9 = 3.
-                    // Sets 3, 4 and 5 are then chosen.
+                    // Example: with 10 sets, prizenum is 9, and day offset 12 becomes 12 % 10 = 2.
+                    // Sets 2, 3 and 4 are then chosen.
                     if (todayNumber > prizenum)
                     {
-                        todayNumber %= prizenum;
+                        todayNumber %= prizenum + 1;
                     }
                     // Matches on the set's no field. A missing number adds null to the list.
                     var itemData = prizeSetList.prize.Find(delegate (PrizeSetData x)

@@ -35,16 +35,16 @@ public class MissionArmMoveController : MonoBehaviour {
 		
 		if (isHorizontal) {
 			// Fraction of the X travel still left, taking -1.1 to 1.1 as the range. At x = 0, 1 -
-			// 1.1/2.6 ≈ 0.58, so the tween runs about 1.5 s and the speed stays constant wherever
-			// the move starts.
-			float move_power = 1f - (catcher.transform.position.x + 1.1f)/2.6f;
+			// 1.1/2.2 = 0.5, so the tween runs 1.3 s and the speed stays constant wherever the
+			// move starts.
+			float move_power = 1f - (catcher.transform.position.x + 1.1f)/2.2f;
 			if (move_power != 0f) {
 				tmp = catcher.transform.DOLocalMoveX (1.1f, 2.6f*move_power).SetEase (Ease.Linear);
 				tmp.Play ();
 			}
 		} else {
-			// Same rule for Z over -1.64 to 1.64. At z = 0, 1 - 1.64/4 = 0.59, giving about 2.4 s.
-			float move_power = 1f - (catcher.transform.position.z + 1.64f)/4f;
+			// Same rule for Z over -1.64 to 1.64. At z = 0, 1 - 1.64/3.28 = 0.5, giving 2 s.
+			float move_power = 1f - (catcher.transform.position.z + 1.64f)/3.28f;
 			if (move_power != 0f) {
 				tmp = catcher.transform.DOLocalMoveZ (1.64f, 4f*move_power).SetEase (Ease.Linear);
 				tmp.Play ();
