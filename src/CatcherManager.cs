@@ -109,20 +109,20 @@ public class CatcherManager : MonoBehaviour
         doll1.Add(dollrand[1]);
 
 
-        int colodr = 0;
+        int column = 0;
         foreach (PrizeItem dl in doll1)
         {
             Debug.Log("prize人形の実体化," + dl.seriesNo + ":" + dl.id);
             // Figures are spaced one unit apart from x = -1, so with four prizes they sit at -1,
             // 0, 1 and 2.
-            GameObject obj = (GameObject)Instantiate(Resources.Load(ResourcePath.ItemModelPath(dl.seriesNo, dl.id)), new Vector3(-1f + colodr, -4f, 0f), Quaternion.identity);
+            GameObject obj = (GameObject)Instantiate(Resources.Load(ResourcePath.ItemModelPath(dl.seriesNo, dl.id)), new Vector3(-1f + column, -4f, 0f), Quaternion.identity);
             SetMyLayer(obj, 8);
             obj.transform.localScale = new Vector3(0.8f, 0.8f, 0.8f);
             // Keyed by prize id, so a repeated id across the fixed and random lists makes Add
             // throw.
             currentPrizeDic.Add(dl.id, obj);
             //最大4こ景品ドール生成
-            colodr++;
+            column++;
         }
 
         itemsInitController.CreateItems(doll1);

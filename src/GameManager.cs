@@ -256,14 +256,14 @@ public class GameManager: MonoBehaviour
             // than three mascots.
             for (int i = 0; i < 3; i++)
             {
-                var kakikonum = dollDataList.prizeitems.Find(delegate (PrizeItem x)
+                var savedItem = dollDataList.prizeitems.Find(delegate (PrizeItem x)
                 {
                     return x.id == int.Parse(todaysMascotListID[i]);
                 });
 
-                if (kakikonum != null)
+                if (savedItem != null)
                 {
-                    todaysMascotList.Add(kakikonum);
+                    todaysMascotList.Add(savedItem);
                 }
             }
         }
@@ -286,9 +286,9 @@ public class GameManager: MonoBehaviour
         }
 
         var rndRefDataList = new List<PrizeItem>(dollDataList.prizeitems);
-        foreach (PrizeItem zahi in itemDatas) 
+        foreach (PrizeItem item in itemDatas) 
         { 
-            rndRefDataList.Remove(zahi);
+            rndRefDataList.Remove(item);
         }
         
 

@@ -36,18 +36,18 @@ public class ItemCreateController : MonoBehaviour {
 
         currentItemsList = new List<ItemCatcherJewel>();
         // Numbers run row by row: number = itemZ * 5 + itemX, so 0 to 14.
-        int zzzz = 0;
+        int number = 0;
         foreach (int itemZ in itemZcandidate)
         {
             foreach (int itemX in itemXcandidate)
             {
                 ItemCatcherJewel onlyOnejewel = new ItemCatcherJewel();
-                onlyOnejewel.number = zzzz;
+                onlyOnejewel.number = number;
                 onlyOnejewel.itemZ = itemZ;
                 onlyOnejewel.itemX = itemX;
                 onlyOnejewel.blExist = false;
                 currentItemsList.Add(onlyOnejewel);
-                zzzz += 1;
+                number += 1;
             }
         }
     }
@@ -58,7 +58,7 @@ public class ItemCreateController : MonoBehaviour {
     public void CreateItem()
     {
         // 候補がどれだけあるかを調べる
-        IEnumerable<ItemCatcherJewel> canCreateJewel = currentItemsList.Where(zzz => zzz.blExist == false);
+        IEnumerable<ItemCatcherJewel> canCreateJewel = currentItemsList.Where(slot => slot.blExist == false);
         List<ItemCatcherJewel> CreateJewel = canCreateJewel.ToList();
         if (CreateJewel.Count == 0)
         { // 作るところがない
@@ -72,7 +72,7 @@ public class ItemCreateController : MonoBehaviour {
         int itemX = item.itemX;
 
         //現在ここにアイテムを配置したことにする。
-        ItemCatcherJewel forFind = currentItemsList.First(xxx => xxx.number == item.number);
+        ItemCatcherJewel forFind = currentItemsList.First(slot => slot.number == item.number);
         forFind.blExist = true;
 
         GameObject jewel = null;
@@ -120,7 +120,7 @@ public class ItemCreateController : MonoBehaviour {
         ItemJewelController jewelController = targetObj.GetComponent<ItemJewelController>();
         ItemCatcherJewel item = jewelController.myStatus;
 
-        ItemCatcherJewel forFind = currentItemsList.First(xxx => xxx.number == item.number);
+        ItemCatcherJewel forFind = currentItemsList.First(slot => slot.number == item.number);
         forFind.blExist = false;
 
 		armTokutenCanvas.ShowTokuten(jewelController.point);
@@ -136,7 +136,7 @@ public class ItemCreateController : MonoBehaviour {
 	public IEnumerator allItemGet(System.Action<long> callback)
 	{
 
-		IEnumerable<ItemCatcherJewel> targets = currentItemsList.Where(zzz => zzz.blExist == true);
+		IEnumerable<ItemCatcherJewel> targets = currentItemsList.Where(slot => slot.blExist == true);
 
 		List<ItemCatcherJewel> target = targets.ToList();
 		foreach (ItemCatcherJewel item in target)

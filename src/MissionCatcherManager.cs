@@ -195,10 +195,10 @@ public class MissionCatcherManager : MonoBehaviour {
 		GameDefines.instance.gEventName = "nextcatch";
 		if (catchedItemsList.Count > 0) {
 			AppSound.instance.PlayCatched ();
-            var itemNo = catchedItemsList [0];
-            catchedItemsList.Remove (itemNo);
+            var item = catchedItemsList [0];
+            catchedItemsList.Remove (item);
 
-			itemGetEvent.GetComponent<ItemGetEventController> ().StartGetEvent (itemNo, CheckGetItemsAndEvent);
+			itemGetEvent.GetComponent<ItemGetEventController> ().StartGetEvent (item, CheckGetItemsAndEvent);
 		} else {
 			EndofStartGetEvent ();
 		}

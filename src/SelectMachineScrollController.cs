@@ -137,7 +137,7 @@ public class SelectMachineScrollController : MonoBehaviour {
     float niceX(float maxMove,float curPosition)
     {
         float div = rowWidth + rowSpace;
-        int ngp = (int)(curPosition / div);
+        int row = (int)(curPosition / div);
 
 		
         float mod = curPosition % div;
@@ -151,10 +151,10 @@ public class SelectMachineScrollController : MonoBehaviour {
         
             if (mod < div/2)
             {
-                pos = div * ngp;
+                pos = div * row;
             }else
             {
-                pos = div * (ngp+1);
+                pos = div * (row+1);
             }
         }
         return pos;
