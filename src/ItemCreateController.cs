@@ -13,12 +13,11 @@ public class ItemCreateController : MonoBehaviour {
     List<ItemCatcherJewel> currentItemsList;
 
     /// <summary>
-    /// Indexed [itemZ, itemX]: the first size of 3 covers itemZ and the second size of 5 covers
-    /// itemX.
+    /// Indexed [itemZ, itemX].
     /// </summary>
     GameObject[,] itemsArray;
-    int itemX = 3;
-    int itemY = 5;
+    int itemZCount = 3;
+    int itemXCount = 5;
 
     [SerializeField]
     ArmTokutenCanvasController armTokutenCanvas;
@@ -28,7 +27,7 @@ public class ItemCreateController : MonoBehaviour {
 
     // Use this for initialization
     void Start() {
-        this.itemsArray = new GameObject[itemX, itemY];
+        this.itemsArray = new GameObject[itemZCount, itemXCount];
 
         List<int> itemZcandidate = new List<int> { 0, 1, 2 };
 
