@@ -21,7 +21,7 @@ public class AspectCamera : MonoBehaviour {
     void Start() {        
         // 2/3 is compared with the camera's width/height aspect. While they differ, Update
         // recomputes the viewport every frame.
-        aspectRate = (float)(2) / 3;
+        aspectRate = 2f / 3;
         this._camera = this.GetComponent<Camera>();
 
         if (blBackCamera) {
@@ -68,11 +68,11 @@ public class AspectCamera : MonoBehaviour {
         }
 
         // ゲーム内設定のアスペクト比
-        float aspectGame = (float)GameManager.instance.aspect.y / (float)GameManager.instance.aspect.x;
-        float aspectGameBig = (float)GameManager.instance.aspectBig.y / (float) GameManager.instance.aspectBig.x;
+        float aspectGame = GameManager.instance.aspect.y / GameManager.instance.aspect.x;
+        float aspectGameBig = GameManager.instance.aspectBig.y / GameManager.instance.aspectBig.x;
         // All ratios here are height divided by width.
         float aspectCamera = (float)Screen.height / (float)Screen.width;
-        float aspectIPAD = (float)GameManager.instance.aspectIPAD.y / (float)GameManager.instance.aspectIPAD.x;
+        float aspectIPAD = GameManager.instance.aspectIPAD.y / GameManager.instance.aspectIPAD.x;
 
         switch (GameManager.instance.myLayout) {
             case GameManager.MY_SCREEN_LAYOUT.wideCenter:

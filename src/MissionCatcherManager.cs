@@ -78,7 +78,7 @@ public class MissionCatcherManager : MonoBehaviour {
 		foreach (int item in currentItemData.prizeIds) {
 			// Prizes are laid out 1 apart along X from -1 at y = -4, in prize-id order. They are
 			// put on layer 8 at 0.8 scale.
-			GameObject GetObj = Instantiate (Resources.Load (ResourcePath.ItemModelPath (seriesNo, item)), new Vector3 (-1f+(float)count,-4f,0), Quaternion.identity) as GameObject;
+			GameObject GetObj = Instantiate (Resources.Load (ResourcePath.ItemModelPath (seriesNo, item)), new Vector3 (-1f+count,-4f,0), Quaternion.identity) as GameObject;
 			SetMyLayer (GetObj,8);
 			GetObj.transform.localScale = new Vector3 (0.8f, 0.8f, 0.8f);
 			// Dictionary.Add throws on a repeated prize id.
