@@ -368,11 +368,10 @@ public class GameManager: MonoBehaviour
     }
     public string PrizeURL(PrizeItem item)
     {
-        var name = seriesList.prizeseries.Find(delegate (PrizeSeriesData x)
+        return seriesList.prizeseries.Find(delegate (PrizeSeriesData x)
         {
             return x.seriesNo == item.seriesNo;
         }).url;
-        return name;
     }
     public string PrizeGoodsName(PrizeItem item)
     {
@@ -395,11 +394,10 @@ public class GameManager: MonoBehaviour
     }
     public string PrizeGoodsURL(PrizeItem item)
     {
-        var name = seriesList.prizeseries.Find(delegate (PrizeSeriesData x)
+        return seriesList.prizeseries.Find(delegate (PrizeSeriesData x)
         {
             return x.seriesNo == item.seriesNo;
         }).goodsUrl;
-        return name;
     }
 
     /// <summary>
@@ -478,19 +476,15 @@ public class GameManager: MonoBehaviour
 
     public int PrizeCount()
     {
-        int count = 0;
-        count = dollDataList.prizeitems.Count();
-        return count;
+        return dollDataList.prizeitems.Count();
     }
 
     public int PrizeSeriesCount(int series)
     {
-        int count = 0;
-        count = dollDataList.prizeitems.FindAll(delegate (PrizeItem x)
+        return dollDataList.prizeitems.FindAll(delegate (PrizeItem x)
         {
             return x.seriesNo == series;
         }).Count();
-        return count;
     }
 
     /// <summary>
@@ -498,9 +492,7 @@ public class GameManager: MonoBehaviour
     /// </summary>
     public int PrizeAllCount()
     {
-        int count = 0;
-        count = prizeCountList.Sum(x => x.count);
-        return count;
+        return prizeCountList.Sum(x => x.count);
     }
 
     /// <summary>
@@ -508,26 +500,20 @@ public class GameManager: MonoBehaviour
     /// </summary>
     public int PrizeCompletedCount()
     {
-        int count = 0;
-        count = prizeCountList.FindAll(delegate (PrizeCountData x)
+        return prizeCountList.FindAll(delegate (PrizeCountData x)
         {
             return x.count > 0;
         }).Count();
-        return count;
     }
 
     public int PrizeSeriesCompletedCount(int series)
     {
-        int count = 0;
-        count = prizeCountList.Where(x => x.seriesNo == series).Count(x => x.count > 0);
-        return count;
+        return prizeCountList.Where(x => x.seriesNo == series).Count(x => x.count > 0);
     }
 
     public int PrizeSeriesAllCount(int series)
     {
-        int count = 0;
-        count = prizeCountList.Where(x => x.seriesNo == series).Sum(x => x.count);
-        return count;
+        return prizeCountList.Where(x => x.seriesNo == series).Sum(x => x.count);
     }
 
     /// <summary>
@@ -536,9 +522,7 @@ public class GameManager: MonoBehaviour
     /// </summary>
     public int PrizeCurrentCountFromID(int id)
     {
-        int count = 0;
-        count = prizeCountList.Where(x => x.id == id).Sum(x => x.count);
-        return count;
+        return prizeCountList.Where(x => x.id == id).Sum(x => x.count);
     }
 
     public int PrizeCurrentCount(int series, int kind, int id)

@@ -72,8 +72,7 @@ public class MoveButtonController : MonoBehaviour, IPointerDownHandler, IPointer
 		// The same start call serves both phases; the flag picks sideways or forward movement.
 		catcher.GetComponent<ArmMoveController>().MoveSideStart(isHorizontal);
         this.gameObject.GetComponent<Image>().sprite = imgOn;
-        Vector3 pos = new Vector3();
-		pos = buttonCursor.transform.localPosition;
+        Vector3 pos = buttonCursor.transform.localPosition;
 		pos.y = -12f;
 		buttonCursor.transform.localPosition = pos;
 

@@ -296,8 +296,7 @@ public class TitleSceneController : MonoBehaviour {
 				cancelButtonDelegate = () => {
 				},
 				okButtonDelegate = () => {
-					string url = string.Empty;
-					url = "http://policy.example/ios/mascot2018/policy-jp.html";
+					string url = "http://policy.example/ios/mascot2018/policy-jp.html";
 						Application.OpenURL(url);
 					}
 					};
