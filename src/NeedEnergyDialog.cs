@@ -187,7 +187,7 @@ public class NeedEnergyDialog : MonoBehaviour
 		int takeEne = int.Parse(pointEneLabel.text);
 		long num = PrefsManager.Instance.CoinCount();
 
-		int usePoint = takeEne * 100;
+		int usePoint = takeEne * oneEnePoint;
 		if (usePoint <= num) {
 			SimpleDialogCanvasController.Show(pointImage.sprite,
 				GameManager.instance.LocalizedString ("GE_p_up_msgHead") + usePoint.ToString() + GameManager.instance.LocalizedString("GE_p_up_msgTail"), 
